@@ -1,0 +1,17 @@
+using Ralrolio.Evolution.Laboral.WCF.DataContract.Base;
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
+
+/// <summary>
+/// Income tax data, holding only the non-resident flag.
+/// </summary>
+public class DatosIRPFListDto : BaseListDto
+{
+    public DatosIRPFListDto()
+    {
+    }
+
+    [DataMember]
+    public bool NoResidente { get; set; }
+}
