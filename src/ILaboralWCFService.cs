@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Application.Dto;
-using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;

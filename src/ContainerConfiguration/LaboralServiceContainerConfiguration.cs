@@ -4,7 +4,8 @@ using Ralrolio.Evolution.Laboral.WCF.Services.Implementation;
 using Ralrolio.Evolution.Laboral.WCF.Services.Interface;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Lifetime;
 
 namespace Ralrolio.Evolution.Laboral.WCF.ContainerConfiguration;
 

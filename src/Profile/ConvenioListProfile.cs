@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.Utils.Extensions.String;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Convenio;
 using Ralrolio.Core.Infraestructure.Adapter.AutoMapper;

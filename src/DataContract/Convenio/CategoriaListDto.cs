@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Convenio;
 /// <summary>
 /// Category within a collective agreement.
 /// </summary>
+[DataContract]
 public class CategoriaListDto : BaseListDto
 {
     public CategoriaListDto()

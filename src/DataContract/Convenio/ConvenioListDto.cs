@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Convenio;
 /// <summary>
 /// Collective agreement; Anyo is a string here, unlike the integer year in CalendarioListDto.
 /// </summary>
+[DataContract]
 public class ConvenioListDto : BaseListDto
 {
     public ConvenioListDto()

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 /// <summary>
 /// Work centre of a company.
 /// </summary>
+[DataContract]
 public class CentroListDto : BaseListDto
 {
     public CentroListDto()

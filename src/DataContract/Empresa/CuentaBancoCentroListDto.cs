@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 /// <summary>
 /// A centre's bank account; Principal marks the main one.
 /// </summary>
+[DataContract]
 public class CuentaBancoCentroListDto : BaseListDto
 {
     public CuentaBancoCentroListDto()

@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 /// <summary>
 /// Company with its tax number, work centres and language.
 /// </summary>
+[DataContract]
 public class EmpresaLaboralListDto : BaseListDto
 {
     public EmpresaLaboralListDto()

@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro
     /// Authorisation data for the Social Security RED system and the folders used by the Siltra
     /// software.
     /// </summary>
+    [DataContract]
     public class AutorizadoSistemaRedListDto : BaseListDto
     {
         public AutorizadoSistemaRedListDto()

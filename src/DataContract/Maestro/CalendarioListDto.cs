@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Calendar identified by code and year.
 /// </summary>
+[DataContract]
 public class CalendarioListDto : BaseListDto
 {
 

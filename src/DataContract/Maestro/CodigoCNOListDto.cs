@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// Occupation code that also carries its group code and description, so the group needs no separate
 /// lookup.
 /// </summary>
+[DataContract]
 public class CodigoCNOListDto : BaseListDto
 {
     public CodigoCNOListDto()

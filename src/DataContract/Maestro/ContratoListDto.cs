@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro
     /// <summary>
     /// Contract type identified by an integer code.
     /// </summary>
+    [DataContract]
     public class ContratoListDto : BaseListDto
     {
         public ContratoListDto()

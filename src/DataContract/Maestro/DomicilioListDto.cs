@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Postal address with phone and e-mail contacts.
 /// </summary>
+[DataContract]
 public class DomicilioListDto : BaseListDto
 {
     public DomicilioListDto()

@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// A holiday with its date and description.
 /// </summary>
+[DataContract]
 public class FestivoListDto : BaseListDto
 {
     public FestivoListDto()

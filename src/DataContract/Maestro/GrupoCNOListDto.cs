@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Occupation group code and description.
 /// </summary>
+[DataContract]
 public class GrupoCNOListDto : BaseListDto
 {
     public GrupoCNOListDto()

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Country with an integer code.
 /// </summary>
+[DataContract]
 public class PaisListDto : BaseListDto
 {
     public PaisListDto()

@@ -1,3 +1,4 @@
+using System;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Base;
 using System.Runtime.Serialization;
@@ -7,6 +8,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Template for a variation, with the type of pay item it applies to.
 /// </summary>
+[DataContract]
 public class PlantillaVariacionListDto : BaseListDto
 {
     public PlantillaVariacionListDto()
@@ -24,4 +26,55 @@ public class PlantillaVariacionListDto : BaseListDto
 
     [DataMember]
     public TipoConceptoSalarialEnum TipoConcepto { get; set; }
+
+    [DataMember]
+    public int CentroId { get; set; }
+
+    [DataMember]
+    public int FichaTrabajadorId { get; set; }
+
+    [DataMember]
+    public int TrabajadorId { get; set; }
+
+    [DataMember]
+    public string ApellidoNombreTrabajador { get; set; }
+
+    [DataMember]
+    public string CodigoConvenio { get; set; }
+
+    [DataMember]
+    public DateTime? FechaBajaFicha { get; set; }
+
+    [DataMember]
+    public int? CodigoCategoria { get; set; }
+
+    [DataMember]
+    public string CodigoCNO { get; set; }
+
+    [DataMember]
+    public int? TipoContrato { get; set; }
+
+    [DataMember]
+    public int GrupoCotizacion { get; set; }
+
+    [DataMember]
+    public DateTime? FechaPago { get; set; }
+
+    [DataMember]
+    public int NumeroPago { get; set; }
+
+    [DataMember]
+    public decimal? ComplementoSalarial { get; set; }
+
+    [DataMember]
+    public string CCCPagoCodigo { get; set; }
+
+    [DataMember]
+    public decimal? PorcentajeIT { get; set; }
+
+    [DataMember]
+    public int? PaginaRLC { get; set; }
+
+    [DataMember]
+    public int PaginaRNT { get; set; }
 }

@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// Town that carries its province; when used in an address, that province should match the
 /// address's own one.
 /// </summary>
+[DataContract]
 public class PoblacionListDto : BaseListDto
 {
     public PoblacionListDto()

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Province identified by a string code.
 /// </summary>
+[DataContract]
 public class ProvinciaListDto : BaseListDto
 {
     public ProvinciaListDto()

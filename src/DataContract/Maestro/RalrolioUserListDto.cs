@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// User name and e-mail of a platform user.
 /// </summary>
+[DataContract]
 public class RalrolioUserListDto : BaseListDto
 {
     public RalrolioUserListDto()

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Contribution group by number.
 /// </summary>
+[DataContract]
 public class TarifaListDto : BaseListDto
 {
 

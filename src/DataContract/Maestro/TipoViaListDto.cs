@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 /// <summary>
 /// Street type such as avenue or street, with a code.
 /// </summary>
+[DataContract]
 public class TipoViaListDto : BaseListDto
 {
     public TipoViaListDto()

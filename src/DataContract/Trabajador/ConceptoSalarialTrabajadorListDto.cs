@@ -9,6 +9,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// One pay item assigned to an employee; ConceptosAsociados lists the codes of the other items it
 /// is linked to.
 /// </summary>
+[DataContract]
 public class ConceptoSalarialTrabajadorListDto : BaseListDto
 {
     public ConceptoSalarialTrabajadorListDto()

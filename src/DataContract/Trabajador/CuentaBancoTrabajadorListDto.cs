@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// A bank account that receives part of an employee's pay, given as a percentage or as a fixed
 /// amount.
 /// </summary>
+[DataContract]
 public class CuentaBancoTrabajadorListDto : BaseListDto
 {
     public CuentaBancoTrabajadorListDto()

@@ -7,6 +7,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// <summary>
 /// Wraps an employee's pay items so they travel as one contract object.
 /// </summary>
+[DataContract]
 public class DatosConceptosSalarialesTrabajadorListDto : BaseListDto
 {
     public DatosConceptosSalarialesTrabajadorListDto()

@@ -1,4 +1,4 @@
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Base;
 using System;
@@ -10,6 +10,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// Contract data for an employee, with presence hours for each day of the week and its registration
 /// numbers.
 /// </summary>
+[DataContract]
 public class DatosContratoListDto : BaseListDto
 {
     [DataMember]

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// <summary>
 /// Income tax data, holding only the non-resident flag.
 /// </summary>
+[DataContract]
 public class DatosIRPFListDto : BaseListDto
 {
     public DatosIRPFListDto()

@@ -2,6 +2,7 @@ using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Base;
+using Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 using System.Runtime.Serialization;
 
@@ -11,6 +12,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// Identification data: address, sex, work centre, collective agreement, category and occupation
 /// code.
 /// </summary>
+[DataContract]
 public class DatosIdentificacionListDto : BaseListDto
 {
     public DatosIdentificacionListDto()

@@ -11,6 +11,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// <summary>
 /// Record card of an employee; Numero tells apart several cards of the same person.
 /// </summary>
+[DataContract]
 public class FichaListDto : BaseListDto
 {
     public FichaListDto()
@@ -61,4 +62,13 @@ public class FichaListDto : BaseListDto
     /// </summary>
     [DataMember]
     public RazonDuplicacionEnum RazonDuplicacion { get; set; }
+
+    [DataMember]
+    public string Nombre { get; set; }
+
+    [DataMember]
+    public string NumSeguridadSocial { get; set; }
+
+    [DataMember]
+    public TipoCalculoTrabajador TipoCalculoTrabajador { get; set; }
 }

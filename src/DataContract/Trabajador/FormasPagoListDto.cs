@@ -10,6 +10,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// How an employee is paid: the method, the centre account it is paid from, and the employee's own
 /// accounts.
 /// </summary>
+[DataContract]
 public class FormasPagoListDto : BaseListDto
 {
     public FormasPagoListDto()

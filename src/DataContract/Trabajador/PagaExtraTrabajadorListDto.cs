@@ -9,6 +9,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// Extra payment for one employee: code, how it is distributed, a fixed amount and the calculation
 /// key.
 /// </summary>
+[DataContract]
 public class PagaExtraTrabajadorListDto : BaseListDto
 {
     public PagaExtraTrabajadorListDto()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Base;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
@@ -9,6 +10,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
 /// <summary>
 /// Summary of an employee with the company and the current record card.
 /// </summary>
+[DataContract]
 public class TrabajadorListDto : BaseListDto
 {
     public TrabajadorListDto()
@@ -50,4 +52,25 @@ public class TrabajadorListDto : BaseListDto
     /// </summary>
     [DataMember]
     public FichaListDto Ficha { get; set; }
+
+    [DataMember]
+    public string NumSeguridadSocial { get; set; }
+
+    [DataMember]
+    public DateTime? FechaAlta { get; set; }
+
+    [DataMember]
+    public DateTime? FechaBaja { get; set; }
+
+    [DataMember]
+    public DateTime? FechaAntiguedad { get; set; }
+
+    [DataMember]
+    public IList<FichaListDto> FichasTrabajador { get; set; }
+
+    [DataMember]
+    public FichaListDto FichaTrabajador { get; set; }
+
+    [DataMember]
+    public FichaListDto FichaActual { get; set; }
 }

@@ -2,21 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
-using Ralrolio.Core.Application.CMS;
-using Ralrolio.Core.Application.CMS.Filtros;
-using Ralrolio.Core.Application.Mail;
-using Ralrolio.Core.Domain.Repository;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Services.Internationalization;
-using Ralrolio.Core.Services.ReportLanguages;
-using Ralrolio.Core.Services.Security;
-using Ralrolio.Core.Services.Security.Dto;
-using Ralrolio.Core.Services.Security.Provider;
 using Ralrolio.Evolution.Application;
 using Ralrolio.Evolution.Application.Dto;
-using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -24,7 +14,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Procesos.Liquidacion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Tablas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Temporal.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
@@ -37,7 +26,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
-using Ralrolio.Evolution.Laboral.WCF.DataContract.Tablas;
 using Ralrolio.Evolution.Laboral.WCF.Services.Interface;
 using CCC = Ralrolio.Evolution.Laboral.Domain.Entities.Tablas.CCC;
 using Contrato = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Contrato;
@@ -204,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         #region CONVENIO
         public ConvenioListDto ObtenerConvenio(int convenioId)
         {
-            Convenio convenio = this.convenioService.Get(convenioId);
+            Convenio convenio = this.ConvenioService.Get(convenioId);
 
             return new ConvenioListDto
             {
@@ -246,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<ConvenioListDto> ObtenerTodosConvenios()
         {
-            return this.convenioService.GetAll().Select(
+            return this.ConvenioService.GetAll().Select(
                 x => new ConvenioListDto
                 {
                     Id = x.Id,
@@ -290,7 +278,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         #region EMPRESAS
         public IList<EmpresaLaboralListDto> ObtenerEmpresasLaborales()
         {
-            List<EmpresaLaboralListDto> listEmpresas = this.empresaService.GetAllEmpresaLaboral().Select(
+            List<EmpresaLaboralListDto> listEmpresas = this.EmpresaLaboralService.GetAllEmpresaLaboral().Select(
                 x => new EmpresaLaboralListDto
                 {
                     Id = x.Id,
@@ -305,7 +293,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public EmpresaLaboralListDto ObtenerEmpresaLaboralPorId(int empresaId)
         {
-            var empresa = empresaService.ObtenerEmpresaLaboralPorId(empresaId);
+            var empresa = EmpresaLaboralService.ObtenerEmpresaLaboralPorId(empresaId);
 
             return new EmpresaLaboralListDto
                        {
@@ -320,11 +308,11 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 	    public IList<CuentaBancoCentroListDto> ObtenerCuentasCotizacion(int centroId, int anyo)
 	    {
-			var cuentas = empresaService.ObtenerCuentasCotizacion(centroId, anyo).Select(x => x.Codigo).Select(x => new CuentaBancoCentroListDto
+			var cuentas = EmpresaLaboralService.ObtenerCuentasCotizacion(centroId, anyo).Select(x => x.Codigo).Select(x => new CuentaBancoCentroListDto
 			                                                                                                         	{
 			                                                                                                         		Id = int.Parse(x),
 			                                                                                                         		IBAN = x,
-			                                                                                                         		TipoCuenta = TipoCuenta.Cotizacion
+			                                                                                                         		TipoCuenta = TipoCuentaBanco.Cotizacion
 			                                                                                                         	});
 			var cuentasBanco = cuentaBancoService.ObtenerBancosCentro(centroId).Select(x => new CuentaBancoCentroListDto
 			                                                                                	{
@@ -343,12 +331,12 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         #region //...:: ficha ::..
         public IList<int> ObtenerIdFichasTrabajador(DateTime fechaDesde, DateTime fechaHasta, int empresaLaboralId)
         {
-            return trabajadorService.ObtenerIdFichasTrabajadorEmpresaLaboral(fechaDesde, fechaHasta, empresaLaboralId);
+            return TrabajadorService.ObtenerIdFichasTrabajadorEmpresaLaboral(fechaDesde, fechaHasta, empresaLaboralId);
         }
 
         public int ObtenerCodigoFichaTrabajador(int fichaId)
         {
-            return trabajadorService.ObtenerFicha(fichaId).Codigo;
+            return TrabajadorService.ObtenerFicha(fichaId).Codigo;
         }
 
         #endregion
@@ -415,7 +403,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public TrabajadorListDto ObtenerTrabajador(int trabajadorId)
         {
-            var trabajador = trabajadorService.ObtenerTrabajador(trabajadorId);
+            var trabajador = TrabajadorService.ObtenerTrabajador(trabajadorId);
 
             return new TrabajadorListDto()
                        {
@@ -431,7 +419,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 		public IList<FichaListDto> ObtenerFichasEmpresa(int empresaId)
 		{
-			return trabajadorService.ObtenerFichasEmpresa(empresaId).Select(x => new FichaListDto
+			return TrabajadorService.ObtenerFichasEmpresa(empresaId).Select(x => new FichaListDto
 			                                                                         	{
 			                                                                         		Id = x.Id,
 			                                                                         		FechaAlta = x.FechaAlta,
@@ -451,7 +439,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<CuentaBancoTrabajadorListDto> ObtenerCuentasBancoTrabajadorFecha(int fichaTrabajador, DateTime fecha)
         {
-            IList<DatosCCCPago> datosCCC = trabajadorService.ObtenerCuentasBancoTrabajadorFechaVigor(fichaTrabajador, fecha);
+            IList<DatosCCCPago> datosCCC = TrabajadorService.ObtenerCuentasBancoTrabajadorFechaVigor(fichaTrabajador, fecha);
 
             return datosCCC.Where(t => t.CCCPago != null).Select(t => new CuentaBancoTrabajadorListDto
             {
@@ -482,7 +470,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<FichaListDto> ObtenerFichasqueTengaAltaOUltimaBaja(int empLabId, int trabajadorId, int anio, int centroID)
         {
-            var query = this.trabajadorService.ObtenerFichasqueTengaAltaOUltimaBaja(empLabId, trabajadorId, anio, centroID).Select(
+            var query = this.TrabajadorService.ObtenerFichasqueTengaAltaOUltimaBaja(empLabId, trabajadorId, anio, centroID).Select(
                     x => new FichaListDto
                         {
                             Id = x.Id,
@@ -574,7 +562,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 		public IList<int> ObtenerFichasProcesoVariacionTemporal(int procesoId)
 		{
 			RangoPeriodos periodoProceso = procesoLiquidacionService.ObtenerPeriodoProceso(procesoId);
-			IList<Ficha> fichasTrabajador = trabajadorService.ObtenerFichasTrabajadorVariacionMasiva(periodoProceso.FechaInicio.Year, periodoProceso.FechaInicio.Month, periodoProceso.FechaFin.Year, periodoProceso.FechaFin.Month, 1, periodoProceso.EmpresaLaboral.MainCentro.Id, periodoProceso.EmpresaLaboral.MainCentro.Convenio.Id, null, null, null);
+			IList<Ficha> fichasTrabajador = TrabajadorService.ObtenerFichasTrabajadorVariacionMasiva(periodoProceso.FechaInicio.Year, periodoProceso.FechaInicio.Month, periodoProceso.FechaFin.Year, periodoProceso.FechaFin.Month, 1, periodoProceso.EmpresaLaboral.MainCentro.Id, periodoProceso.EmpresaLaboral.MainCentro.Convenio.Id, null, null, null);
 
 			return fichasTrabajador.OrderBy(t => t.Nombre).Select(x => x.Id).ToList();
 			
@@ -582,7 +570,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 		public PlantillaVariacionListDto ObtenerPlantillaTrabajador(int fichaId, int numGeneracion, DateTime fechaFin)
 		{
-			PlantillaTrabajadorDto plantilla = trabajadorService.ObtenerPlantillaVariacionMasivaTemporalde(fichaId, numGeneracion, fechaFin);
+			PlantillaTrabajadorDto plantilla = TrabajadorService.ObtenerPlantillaVariacionMasivaTemporalde(fichaId, numGeneracion, fechaFin);
 
 			if (plantilla != null)
 			{
@@ -617,7 +605,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 			ProcesoLiquidacion proceso = procesoLiquidacionService.Get(procesoId);
 
 			IList<PlantillaTrabajadorDto> plantilla =
-				trabajadorService.ObtenerPlantillaVariacionMasivaTemporal(proceso);
+				TrabajadorService.ObtenerPlantillaVariacionMasivaTemporal(proceso);
 
 			return plantilla.OrderBy(t => t.ApellidoNombreTrabajador).Select(t => new PlantillaVariacionListDto
 				{
@@ -642,7 +630,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 		public IList<ParteTrabajoDto> ObtenerPartesDeTrabajoFichaTrabajador(int fichaTrabajadorId)
 		{
-			return trabajadorService.ObtenerPartesDeTrabajoFichaTrabajador(fichaTrabajadorId);
+			return TrabajadorService.ObtenerPartesDeTrabajoFichaTrabajador(fichaTrabajadorId);
 		}
 
 		

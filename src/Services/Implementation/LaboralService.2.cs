@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.WCF.DataContract.Comun;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;

@@ -1,20 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.CMS;
-using Ralrolio.Core.Application.CMS.Filtros;
-using Ralrolio.Core.Domain.Repository;
-using Ralrolio.Core.Services.Internationalization;
 using Ralrolio.Evolution.Application;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.ListadosPlantillas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Tablas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
@@ -38,7 +32,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 		//...:: FICHA TRABAJADOR
 		public IList<FichaListDto> ObtenerFichasTrabajador(int trabajadorId)
 		{
-			return trabajadorService
+			return TrabajadorService
 					.ObtenerFichasTrabajador(trabajadorId).OrderBy(t => t.FechaAlta)
 					.Select(t => new FichaListDto {Id = t.Id, Convenio = new Application.Dto.Empresas.Convenios.ConvenioDto { Id = t.Convenio.Id, Codigo = t.Convenio.Codigo, Anyo = t.Convenio.Anyo }, FechaAlta = t.FechaAlta, FechaAntiguedad = t.FechaAntiguedad, FechaBaja = t.FechaBaja, Nombre = t.Nombre }).ToList();
 		}
@@ -48,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 			Trabajador trabajador;
 
-            Ficha fichaTrabajador = trabajadorService.ObtenerFicha(fichaId);
+            Ficha fichaTrabajador = TrabajadorService.ObtenerFicha(fichaId);
             var listFichasPeriodo = this.ObtenerFichasPeriodo(fichaId, fichaTrabajador.FechaAlta, fichaTrabajador.FechaBaja ?? DateTime.Now);
 
             trabajador = fichaTrabajador.Trabajador;
@@ -105,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public DatosCCCPagoListDto ObtenerDatosCCCPago(int centroId, string cuentaBancoCod)
         {
-            DatosCCCPago datosPago = empresaService.ObtenerDatosCCCPago(centroId, cuentaBancoCod);
+            DatosCCCPago datosPago = EmpresaLaboralService.ObtenerDatosCCCPago(centroId, cuentaBancoCod);
 
             if (datosPago != null)
             {
@@ -130,7 +124,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<ValoresAseguramientoTrabajadorListDto> ObtenerValoresAseguramientoJerarquiaOrganizativa(int fichaId, DateTime fecha)
         {
-            IList<ValorAseguramientoTrabajador> valoresAseguramiento = this.trabajadorService.ObtenerValoresAseguramientoJerarquiaOrganizativa(fichaId, fecha);
+            IList<ValorAseguramientoTrabajador> valoresAseguramiento = this.TrabajadorService.ObtenerValoresAseguramientoJerarquiaOrganizativa(fichaId, fecha);
 
             return valoresAseguramiento.Select(t => new ValoresAseguramientoTrabajadorListDto()
             {
@@ -144,7 +138,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public CategoriaListDto ObtenerCategoriaFichaPeriodo(int fichaId)
         {
-            Categoria categoria = trabajadorService.ObtenerCategoriaFichaPeriodo(fichaId);
+            Categoria categoria = TrabajadorService.ObtenerCategoriaFichaPeriodo(fichaId);
 
             if (categoria != null)
             {
@@ -165,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public CodigoCNOListDto ObtenerCodigoCNOFichaPeriodo(int fichaId)
         {
-            CodigoCNO codigoCNO = trabajadorService.ObtenerCodigoCNOVigenteFichaPeriodo(fichaId);
+            CodigoCNO codigoCNO = TrabajadorService.ObtenerCodigoCNOVigenteFichaPeriodo(fichaId);
 
             if (codigoCNO != null)
             {
@@ -185,7 +179,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<ValoresAseguramientoTrabajadorListDto> ObtenerValoresAseguramientoJerarquiaOrganizativaPeriodo(int fichaId, DateTime fechaDesde, DateTime fechaHasta)
         {
-            IList<ValorAseguramientoTrabajador> valoresAseguramiento = this.trabajadorService.ObtenerValoresAseguramientoJerarquiaOrganizativaPeriodo(fichaId, fechaDesde, fechaHasta);
+            IList<ValorAseguramientoTrabajador> valoresAseguramiento = this.TrabajadorService.ObtenerValoresAseguramientoJerarquiaOrganizativaPeriodo(fichaId, fechaDesde, fechaHasta);
 
             return valoresAseguramiento.Select(t => new ValoresAseguramientoTrabajadorListDto()
             {
@@ -198,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public ContratoListDto ObtenerContratoFichaPeriodo(int fichaId)
         {
-            Contrato contrato = trabajadorService.ObtenerContratoFichaPeriodo(fichaId);
+            Contrato contrato = TrabajadorService.ObtenerContratoFichaPeriodo(fichaId);
 
             if (contrato != null)
             {
@@ -218,7 +212,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public JornadaListDto ObtenerJornadaFichaPeriodo(int fichaId)
         {
-            Domain.Entities.Trabajadores.Jornada jornada = trabajadorService.ObtenerJornadaFichaPeriodo(fichaId);
+            Domain.Entities.Trabajadores.Jornada jornada = TrabajadorService.ObtenerJornadaFichaPeriodo(fichaId);
 
             if (jornada != null)
             {
@@ -249,7 +243,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public JornadaListDto ObtenerJornadaFechaFichaTrabajador(int fichaId, DateTime fechaDesde)
         {
-            Domain.Entities.Trabajadores.Jornada jornada = trabajadorService.ObtenerJornadaFechaFichaTrabajador(fichaId, fechaDesde);
+            Domain.Entities.Trabajadores.Jornada jornada = TrabajadorService.ObtenerJornadaFechaFichaTrabajador(fichaId, fechaDesde);
 
             if (jornada != null)
             {
@@ -280,7 +274,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public ValorAseguramientoTrabajadorListDto ObtenerValoresAseguramientoFichaTrabajadorFechaVigor(int fichaId, DateTime fecha)
         {
-            ValorAseguramientoTrabajador valoresAseguramiento = trabajadorService.ObtenerValoresAseguramientoTrabajadorFechaVigor(fichaId, fecha);
+            ValorAseguramientoTrabajador valoresAseguramiento = TrabajadorService.ObtenerValoresAseguramientoTrabajadorFechaVigor(fichaId, fecha);
 
             if (valoresAseguramiento != null)
             {
@@ -333,10 +327,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     Contratos = filtros.Contrato
                 };
 
-                trabajadores = trabajadorService.ObtenerTrabajadoresMasivoSeguridadSocial(filtroFicha);                
+                trabajadores = TrabajadorService.ObtenerTrabajadoresMasivoSeguridadSocial(filtroFicha);                
             }
 
-            var valores = trabajadorService.ObtenerValoresAseguramientosListadoPlantillasVariacionSS(trabajadores, fechaDesde, fechaHasta);
+            var valores = TrabajadorService.ObtenerValoresAseguramientosListadoPlantillasVariacionSS(trabajadores, fechaDesde, fechaHasta);
 
             return valores.Select(t => new ValorAseguramientoTrabajadorListDto
             {
@@ -392,10 +386,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     Contratos = filtros.Contrato
                 };
 
-                trabajadores = trabajadorService.ObtenerTrabajadoresMasivoSeguridadSocial(filtroFicha);
+                trabajadores = TrabajadorService.ObtenerTrabajadoresMasivoSeguridadSocial(filtroFicha);
             }
 
-            var valores = trabajadorService.ObtenerValoresAseguramientosListadoPlantillasVariacionCabecerasSS(trabajadores, fechaDesde, fechaHasta);
+            var valores = TrabajadorService.ObtenerValoresAseguramientosListadoPlantillasVariacionCabecerasSS(trabajadores, fechaDesde, fechaHasta);
 
             return valores.Select(t => new ValorAseguramientoTrabajadorListDto
             {
@@ -460,7 +454,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<int> ObtenerFichasVariacionMasiva(int anyoIntro, int mesIntro, int anyo, int mes, int generacion, int centroId, int convenioId, IList<int> categorias, IList<int> codigosCNO, IList<int> contratos)
         {
-            int numGeneracion = empresaService.ObtenerGeneracionPago(centroId, anyo, mes);
+            int numGeneracion = EmpresaLaboralService.ObtenerGeneracionPago(centroId, anyo, mes);
 
             generacion = (generacion > 0) ? generacion : numGeneracion;
 
@@ -476,17 +470,17 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 Categorias = categorias,
                 CodigosCNO = codigosCNO,
                 Contratos = contratos,
-                IdFichasTrabajadores = trabajadorService.ObtenerFichasTrabajadorVariacionMasiva(anyoIntro, mesIntro, anyo, mes, generacion, centroId, convenioId, categorias, codigosCNO, contratos)
+                IdFichasTrabajadores = TrabajadorService.ObtenerFichasTrabajadorVariacionMasiva(anyoIntro, mesIntro, anyo, mes, generacion, centroId, convenioId, categorias, codigosCNO, contratos).Select(f => f.Id).ToList()
             };
 
-            IList<PlantillaTrabajadorDto> plantilla = trabajadorService.ObtenerPlantillaVariacionMasiva(filtro);
+            IList<PlantillaTrabajadorDto> plantilla = TrabajadorService.ObtenerPlantillaVariacionMasiva(filtro);
 
             return plantilla.Select(x => x.FichaTrabajadorId).ToList();
         }
 
         public IList<PlantillaVariacionListDto> ObtenerDatosPlantillaVariacionMasiva(int anyoIntro, int mesIntro, int anyo, int mes, int generacion, int centroId, int convenioId, IList<int> categorias, IList<int> codigosCNO, IList<int> contratos, IList<int> fichasTrabajadores)
         {
-            int numGeneracion = empresaService.ObtenerGeneracionPago(centroId, anyo, mes);
+            int numGeneracion = EmpresaLaboralService.ObtenerGeneracionPago(centroId, anyo, mes);
 
             generacion = (generacion > 0) ? generacion : numGeneracion;
 
@@ -505,7 +499,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 IdFichasTrabajadores = fichasTrabajadores
             };
 
-            var plantilla = trabajadorService.ObtenerPlantillaVariacionMasiva(filtro);
+            var plantilla = TrabajadorService.ObtenerPlantillaVariacionMasiva(filtro);
 
             return plantilla.OrderBy(t => t.ApellidoNombreTrabajador).Select(t => new PlantillaVariacionListDto
             {

@@ -2,69 +2,40 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 {
     using System;
     using System.Linq.Expressions;
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-    using Ralrolio.Evolution.Domain.Utils;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+    using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+    using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Procesos;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.LecturasFicheros;
     using System.Collections.Generic;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using System.ServiceModel;
-    using Ralrolio.Evolution.Domain.Utils.Persistence;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Trabajadores;
     using Ralrolio.Evolution.Laboral.WCF.Services.Interface;
     using Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
     using Ralrolio.Evolution.Domain.Entities.Authentication;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Domain.Entities.Common.Sorters;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.WCF.DataContract.Empresa;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-    using Ralrolio.Evolution.Domain.Entities.Siltra;
-    using Ralrolio.Evolution.Domain.Entities.Siltra.Bases.Enums;
     using Ralrolio.Evolution.Domain.Entities.Bancos;
-    using Ralrolio.Evolution.Laboral.Application.DTO.Trabajador.Extension;
-    using Ralrolio.Evolution.Laboral.Application.Extensions.Trabajadores;
-    using Ralrolio.Evolution.Domain.Utils.Types;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.TraspasoEmpresasVirtual;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
-    using Ralrolio.Evolution.Laboral.Application.DTO.Traspaso;
-    using Ralrolio.Evolution.Laboral.Application.DTO.Trabajador;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-    using Ralrolio.Evolution.Laboral.Domain.Trabajadores.Variaciones;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-    using Ralrolio.Evolution.Laboral.WCF.DataContract.Traspaso;
     using Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador.Contratos;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Trabajadores.Contratos;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Contratos;
-    using Ralrolio.Evolution.Laboral.WCF.DataContract.Trabajador.Contratos;
-    using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro.Bandejas;
-    using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro.Contratos;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Bandejas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador.Certificados;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Trabajadores.Certificados;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Certificados;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador.Altas;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Trabajadores.Altas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Altas;
-    using Ralrolio.Evolution.Laboral.Application.Filters.Comun;
 
     public partial class LaboralService : ILaboralService, IDbContextScoped, ITransientDependency
     {
@@ -275,6 +246,76 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         private IMovimientoAfiliacionService MovimientoAfiliacionService
         {
             get { return ContainerBootstrapper.Container.Resolve<IMovimientoAfiliacionService>(); }
+        }
+
+        private IRalrolioUserService ralrolioUserService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IRalrolioUserService>(); }
+        }
+
+        private IProvinciaService provinciaService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IProvinciaService>(); }
+        }
+
+        private IPoblacionService poblacionService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IPoblacionService>(); }
+        }
+
+        private IPaisService pais
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IPaisService>(); }
+        }
+
+        private IGrupoCNOService grupoCNOService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IGrupoCNOService>(); }
+        }
+
+        private ICalendarioService calendarioService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<ICalendarioService>(); }
+        }
+
+        private IFestivoService festivoService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IFestivoService>(); }
+        }
+
+        private ITipoViaService tipoViaService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<ITipoViaService>(); }
+        }
+
+        private IContratoService contratoService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IContratoService>(); }
+        }
+
+        private ICuentaBancoService cuentaBancoService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<ICuentaBancoService>(); }
+        }
+
+        private IDepartamentoService departamentoService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IDepartamentoService>(); }
+        }
+
+        private IIncidenciaTrabajadorService incidenciaTrabajadorService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IIncidenciaTrabajadorService>(); }
+        }
+
+        private IProcesoLiquidacionService procesoLiquidacionService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IProcesoLiquidacionService>(); }
+        }
+
+        private IPermisoVariacionTemporalService permisoVariacionTemporalService
+        {
+            get { return ContainerBootstrapper.Container.Resolve<IPermisoVariacionTemporalService>(); }
         }
 
         #endregion

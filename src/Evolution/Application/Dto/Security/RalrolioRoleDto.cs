@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Application.Dto.Security;
+
+public class RalrolioRoleDto
+{
+}

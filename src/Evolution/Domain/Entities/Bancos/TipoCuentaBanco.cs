@@ -1,0 +1,7 @@
+namespace Ralrolio.Evolution.Domain.Entities.Bancos;
+
+public enum TipoCuentaBanco
+{
+    Cotizacion,
+    Pago
+}

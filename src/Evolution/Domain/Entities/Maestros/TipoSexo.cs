@@ -1,0 +1,7 @@
+namespace Ralrolio.Evolution.Domain.Entities.Maestros;
+
+public enum TipoSexo
+{
+    Hombre,
+    Mujer
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
+
+public interface IVariacionesBinder
+{
+}

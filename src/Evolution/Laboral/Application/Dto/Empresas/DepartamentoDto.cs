@@ -1,0 +1,10 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+
+[DataContract]
+public class DepartamentoDto
+{
+    [DataMember]
+    public int Id { get; set; }
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Tablas;
+
+public class PeriodosIntroduccionDatosDto
+{
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Temporal.Variaciones;
+
+public class VariacionTemporalPeriodoIT
+{
+    public DateTime? FechaInicio { get; set; }
+    public DateTime? FechaFin { get; set; }
+    public int IncidenciaTrabajadorId { get; set; }
+}

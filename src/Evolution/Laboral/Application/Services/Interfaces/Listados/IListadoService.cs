@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+
+public interface IListadoService
+{
+}

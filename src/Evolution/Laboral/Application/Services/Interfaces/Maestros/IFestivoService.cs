@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+
+public interface IFestivoService
+{
+    IEnumerable<Festivo> GetAll();
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
+
+public interface ILecturaRespuestasFicheroBasesService
+{
+}

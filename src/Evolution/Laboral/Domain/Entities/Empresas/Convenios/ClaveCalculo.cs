@@ -1,0 +1,9 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+
+public enum ClaveCalculo
+{
+    SalarioBase,
+    SalarioBaseMasAntiguedad,
+    ImporteFijo,
+    DiasSalario
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+
+public class ConvenioMaestro : Convenio
+{
+}

@@ -1,0 +1,7 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+
+public enum DistribucionPagasExtra
+{
+    NoProrrateada,
+    Prorrateada
+}

@@ -1,0 +1,8 @@
+using Ralrolio.Core.Domain;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
+
+public class CCC : Entity
+{
+    public string Codigo { get; set; }
+}

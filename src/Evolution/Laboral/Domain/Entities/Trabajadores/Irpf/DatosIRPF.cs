@@ -1,0 +1,8 @@
+using Ralrolio.Core.Domain;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+
+public class DatosIRPF : Entity
+{
+    public bool TrabajadorNoResidente { get; set; }
+}

@@ -1,0 +1,7 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+
+public enum TipoCalculoTrabajador
+{
+    Normal,
+    Manual
+}

@@ -1,0 +1,7 @@
+using Ralrolio.Core.Domain;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+
+public class IncidenciaTrabajador : Entity
+{
+}

@@ -1,0 +1,8 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+
+public enum TipoConceptoSalarialEnum
+{
+    ConceptoSalarial,
+    DiaYHora,
+    IncapacidadTemporal
+}

@@ -1,0 +1,9 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+
+public enum TipoDiaYHoraEnum
+{
+    DiasTrabajados,
+    HorasExtra,
+    HorasComplementarias,
+    DiasVacaciones
+}

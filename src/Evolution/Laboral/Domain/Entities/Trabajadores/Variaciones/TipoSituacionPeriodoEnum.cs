@@ -1,0 +1,11 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+
+public enum TipoSituacionPeriodoEnum
+{
+    IncapacidadTemporal,
+    AccidenteTrabajo,
+    EnfermedadProfesional,
+    Maternidad,
+    RiesgoEmbarazo,
+    CuidadoMenorCancer
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Presentation;
+
+public class EvolutionBootstrapper
+{
+}

@@ -1,0 +1,5 @@
+namespace Ralrolio.Evolution.Reports;
+
+public abstract class ReportBase
+{
+}

@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="Ralrolio.Evolution.Laboral.WCF.Global" Language="C#" %>

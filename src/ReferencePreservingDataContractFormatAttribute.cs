@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
+using System.ServiceModel.Dispatcher;
+using System.Xml;
+
+namespace Ralrolio.Evolution.Laboral.WCF;
+
+/// <summary>
+/// Serializes the operation's messages with object references preserved, so graphs whose
+/// objects are reached twice (agreements with their categories and extra pays) are sent once.
+/// </summary>
+[AttributeUsage(AttributeTargets.Method)]
+public class ReferencePreservingDataContractFormatAttribute : Attribute, IOperationBehavior
+{
+    public void AddBindingParameters(OperationDescription description, BindingParameterCollection parameters)
+    {
+    }
+
+    public void ApplyClientBehavior(OperationDescription description, ClientOperation proxy)
+    {
+        ReplaceDataContractSerializerOperationBehavior(description);
+    }
+
+    public void ApplyDispatchBehavior(OperationDescription description, DispatchOperation dispatch)
+    {
+        ReplaceDataContractSerializerOperationBehavior(description);
+    }
+
+    public void Validate(OperationDescription description)
+    {
+    }
+
+    private static void ReplaceDataContractSerializerOperationBehavior(OperationDescription description)
+    {
+        var behavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>();
+        if (behavior != null && !(behavior is ReferencePreservingDataContractSerializerOperationBehavior))
+        {
+            description.Behaviors.Remove(behavior);
+            description.Behaviors.Add(new ReferencePreservingDataContractSerializerOperationBehavior(description));
+        }
+    }
+
+    private class ReferencePreservingDataContractSerializerOperationBehavior : DataContractSerializerOperationBehavior
+    {
+        public ReferencePreservingDataContractSerializerOperationBehavior(OperationDescription description)
+            : base(description)
+        {
+        }
+
+        public override XmlObjectSerializer CreateSerializer(Type type, string name, string ns, IList<Type> knownTypes)
+        {
+            return new DataContractSerializer(type, name, ns, knownTypes, int.MaxValue, false, true, null);
+        }
+
+        public override XmlObjectSerializer CreateSerializer(Type type, XmlDictionaryString name, XmlDictionaryString ns, IList<Type> knownTypes)
+        {
+            return new DataContractSerializer(type, name, ns, knownTypes, int.MaxValue, false, true, null);
+        }
+    }
+}
