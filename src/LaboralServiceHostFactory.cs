@@ -17,6 +17,11 @@ namespace Ralrolio.Evolution.Laboral.WCF;
 /// </summary>
 public class LaboralServiceHostFactory : ServiceHostFactory
 {
+    public override ServiceHostBase CreateServiceHost(string constructorString, Uri[] baseAddresses)
+    {
+        return CreateServiceHost(typeof(LaboralServiceHostFactory).Assembly.GetType(constructorString, true), baseAddresses);
+    }
+
     protected override ServiceHost CreateServiceHost(Type serviceType, Uri[] baseAddresses)
     {
         var host = new ServiceHost(serviceType, baseAddresses);
