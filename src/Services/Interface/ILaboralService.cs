@@ -916,7 +916,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Interface
     /// <param name="recalcularPagas">Indicador para recalcular las pagas</param>
     /// <param name="numDiasAntesCalculoPagaExtra"></param>
     /// <returns></returns>
-    [OperationContract]
+    [OperationContract(Name = "CalculateNominasDelMes")]
     IList<DocumentoDto> CalculateNominas(string codigoEmpresa, System.DateTime periodo, bool recalcularPagas = false, [System.Xml.Serialization.XmlElement(IsNullable = true)] int? numDiasAntesCalculoPagaExtra = 0);
 
     /// <summary>
@@ -940,7 +940,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Interface
     /// <param name="recalcularPagas">Indicador para recalcular las pagas</param>
     /// <param name="numDiasAntesCalculoPagaExtra"></param>
     /// <returns></returns>
-    [OperationContract]
+    [OperationContract(Name = "CalculateNominaByCodigoTrabajadorDelMes")]
     IList<DocumentoDto> CalculateNominaByCodigoTrabajador(string codigoEmpresa, string codigoTrabajador, System.DateTime periodo, bool recalcularPagas = false, [System.Xml.Serialization.XmlElement(IsNullable = true)] int? numDiasAntesCalculoPagaExtra = 0);
 
     /// <summary>
@@ -965,7 +965,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Interface
     /// <param name="codigoEmpresa">Código de la entidad</param>
     /// <param name="periodo">Periodo a seleccionar</param>
     /// <returns></returns>
-    [OperationContract]
+    [OperationContract(Name = "GetNominasDelMes")]
     IList<DocumentoDto> GetNominas(string codigoEmpresa, System.DateTime periodo);
 
     /// <summary>
@@ -985,7 +985,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Interface
     /// <param name="codigoTrabajador">Código del trabajador</param>
     /// <param name="periodo">Periodo a seleccionar</param>
     /// <returns></returns>
-    [OperationContract]
+    [OperationContract(Name = "GetNominaDelMes")]
     IList<DocumentoDto> GetNomina(string codigoEmpresa, string codigoTrabajador, System.DateTime periodo);
 
     /// <summary>
