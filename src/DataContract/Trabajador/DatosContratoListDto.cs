@@ -40,6 +40,27 @@ public class DatosContratoListDto : BaseListDto
     [DataMember]
     public decimal HorasDePresenciaDomingo { get; set; }
 
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaLunes { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaMartes { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaMiercoles { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaJueves { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaViernes { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaSabado { get; set; }
+
+    [DataMember]
+    public TipoDiaPresencia TipoDiaPresenciaDomingo { get; set; }
+
     /// <summary>
     /// Not a DataMember, so it is never serialized; it is recomputed from the seven daily values,
     /// e.g. 8 hours on Monday to Friday and 0 at the weekend gives 40.

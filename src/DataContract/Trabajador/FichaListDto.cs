@@ -63,6 +63,12 @@ public class FichaListDto : BaseListDto
     [DataMember]
     public RazonDuplicacionEnum RazonDuplicacion { get; set; }
 
+    /// <summary>
+    /// The card's contract data (hours and day types of the working week).
+    /// </summary>
+    [DataMember]
+    public DatosContratoListDto DatosContrato { get; set; }
+
     [DataMember]
     public string Nombre { get; set; }
 

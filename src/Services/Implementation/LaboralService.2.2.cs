@@ -308,10 +308,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
 	    public IList<CuentaBancoCentroListDto> ObtenerCuentasCotizacion(int centroId, int anyo)
 	    {
-			var cuentas = EmpresaLaboralService.ObtenerCuentasCotizacion(centroId, anyo).Select(x => x.Codigo).Select(x => new CuentaBancoCentroListDto
+			var cuentas = EmpresaLaboralService.ObtenerCuentasCotizacion(centroId, anyo).Select(x => new CuentaBancoCentroListDto
 			                                                                                                         	{
-			                                                                                                         		Id = int.Parse(x),
-			                                                                                                         		IBAN = x,
+			                                                                                                         		Id = x.Id,
+			                                                                                                         		IBAN = x.Codigo,
 			                                                                                                         		TipoCuenta = TipoCuentaBanco.Cotizacion
 			                                                                                                         	});
 			var cuentasBanco = cuentaBancoService.ObtenerBancosCentro(centroId).Select(x => new CuentaBancoCentroListDto

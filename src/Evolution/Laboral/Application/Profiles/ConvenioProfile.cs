@@ -21,5 +21,8 @@ public class ConvenioProfile : EntityProfile
         CreateMap<Categoria, CategoriaDto>();
         CreateMap<ConceptoSalarial, ConceptoSalarialDto>();
         CreateMap<PagaExtra, PagaExtraDto>();
+        CreateMap<Convenio, ConvenioEmpresaListDto>()
+            .ForMember(x => x.CodigoRegistro, x => x.MapFrom(src => src.ConvenioSeguridadSocial.Codigo));
+        CreateMap<Convenio, ConvenioEmpresaDto>();
     }
 }

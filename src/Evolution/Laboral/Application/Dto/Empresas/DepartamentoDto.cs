@@ -7,4 +7,10 @@ public class DepartamentoDto
 {
     [DataMember]
     public int Id { get; set; }
+    [DataMember]
+    public string Codigo { get; set; }
+    [DataMember]
+    public string Descripcion { get; set; }
+
+    public bool IsNew => Id <= 0;
 }

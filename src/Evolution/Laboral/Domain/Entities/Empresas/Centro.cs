@@ -1,5 +1,11 @@
+using System.Collections.Generic;
 using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Domain.Entities.Bancos;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
@@ -9,4 +15,9 @@ public class Centro : Entity
     public string Nombre { get; set; }
     public string Idioma { get; set; }
     public Convenio Convenio { get; set; }
+    public Calendario Calendario { get; set; }
+    public Domicilio DomicilioSocial { get; set; }
+    public ICollection<CuentaBanco> CuentasBanco { get; set; } = new List<CuentaBanco>();
+    public ICollection<Departamento> Departamentos { get; set; } = new List<Departamento>();
+    public ICollection<CCC> CuentasCotizacion { get; set; } = new List<CCC>();
 }

@@ -11,4 +11,5 @@ public class ProcesoLiquidacion : Entity
     public string Idioma { get; set; }
     public bool Provisional { get; set; }
     public string Tipo { get; set; }
+    public EmpresaLaboral EmpresaLaboral { get; set; }
 }

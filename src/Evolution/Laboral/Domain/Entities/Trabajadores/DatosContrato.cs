@@ -20,6 +20,13 @@ public class DatosContrato : Entity
     public decimal HorasDePresenciaViernes { get; set; }
     public decimal HorasDePresenciaSabado { get; set; }
     public decimal HorasDePresenciaDomingo { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaLunes { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaMartes { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaMiercoles { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaJueves { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaViernes { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaSabado { get; set; }
+    public TipoDiaPresencia TipoDiaPresenciaDomingo { get; set; }
     public DatosBaja DatosBaja { get; set; }
     public DatosContratoAfiliacion DatosContratoAfiliacion { get; set; }
 }

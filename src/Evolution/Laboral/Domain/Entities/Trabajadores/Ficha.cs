@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
@@ -21,6 +22,7 @@ public class Ficha : Entity
     public DatosIRPF DatosIRPF { get; set; }
     public DatosConceptosSalarialesTrabajador DatosConceptosSalariales { get; set; }
     public ICollection<PagaExtraTrabajador> PagasExtra { get; set; } = new List<PagaExtraTrabajador>();
+    public ICollection<IncidenciaTrabajador> Incidencias { get; set; } = new List<IncidenciaTrabajador>();
 
     // Legacy flat members, computed from the nested data (not stored themselves).
     public int Codigo => Numero;

@@ -20,4 +20,5 @@ public class Convenio : Entity
     public DateTime? FechaPublicacion { get; set; }
     public DateTime? FechaRevision { get; set; }
     public ICollection<PagaExtra> PagasExtra { get; set; } = new List<PagaExtra>();
+    public int? DiasTrabajables { get; set; }
 }
