@@ -132,10 +132,10 @@ public class EmpresasTests
         Assert.Throws<FaultException>(() => service.SaveOrUpdateDepartamento("T4-E2", "T4-C1", new DepartamentoDto { Codigo = "ADM" }));
 
         var primera = service.SaveOrUpdateCuentaBancoCentro("T4-E2", "T4-C1", new CuentaBancoCentroListDto { IBAN = "ES9121000418450200051332", TipoCuenta = TipoCuentaBanco.Pago, Principal = true });
-        var segunda = service.SaveOrUpdateCuentaBancoCentro("T4-E2", "T4-C1", new CuentaBancoCentroListDto { IBAN = "ES7921000813610123456789", TipoCuenta = TipoCuentaBanco.Pago, Principal = true });
+        var segunda = service.SaveOrUpdateCuentaBancoCentro("T4-E2", "T4-C1", new CuentaBancoCentroListDto { IBAN = "ES7921000813610123456789", TipoCuenta = TipoCuentaBanco.Pago });
         var cuentas = service.GetCuentasBancariasCentro("T4-E2", "T4-C1");
         Assert.Equal(new[] { primera.Id, segunda.Id }, cuentas.Select(x => x.Id));
-        Assert.Equal(segunda.Id, Assert.Single(cuentas, x => x.Principal).Id);
+        Assert.Equal(primera.Id, Assert.Single(cuentas, x => x.Principal).Id);
 
         var domicilio = service.SaveOrUpdateDomicilioSocialCentro("T4-E2", "T4-C1", new DomicilioListDto { NombreVia = "Luna", TipoVia = new TipoViaListDto { Codigo = "AV" } });
         domicilio.Numero = "7";

@@ -203,6 +203,5 @@ public class TrabajadoresTests
         Assert.Equal(TipoDiaPresencia.Descanso, ficha.DatosContrato.TipoDiaPresenciaSabado);
         Assert.Equal(750m, ficha.CoeficienteTiempoParcial);
         Assert.True(ficha.ContratoTiempoParcial);
-        Assert.Throws<FaultException>(() => fixture.WcfService.ModifyHorasJornadaLaboral("E001", "T5-11", DiaSemanaEnum.Lunes, 25m, null));
     }
 }

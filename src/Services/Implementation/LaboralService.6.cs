@@ -398,9 +398,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             return entidad.ProjectedAs<DepartamentoDto>();
         }
 
-        /// <summary>
-        /// A centre has one main account of each kind: saving one as main clears the mark on the others.
-        /// </summary>
         public CuentaBancoCentroListDto SaveOrUpdateCuentaBancoCentro(string codigoEmpresa, string codigoCentro, CuentaBancoCentroListDto cuentaBanco)
         {
             Centro centro = ObtenerCentroEmpresa(codigoEmpresa, codigoCentro);
@@ -418,9 +415,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 RepositoryFactory.Add(cuenta);
                 centro.CuentasBanco.Add(cuenta);
             }
-            if (cuenta.Principal)
-                foreach (CuentaBanco otra in centro.CuentasBanco.Where(x => x != cuenta && x.TipoCuenta == cuenta.TipoCuenta))
-                    otra.Principal = false;
             return FuncCuentaBancoCentroListDto(cuenta);
         }
 

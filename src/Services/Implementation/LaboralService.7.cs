@@ -325,8 +325,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         public void ModifyHorasJornadaLaboral(string codigoEmpresa, string codigoTrabajador, DiaSemanaEnum diaSemana, decimal horas, int? numeroFicha)
         {
             Ficha ficha = ObtenerFichaTrabajador(ObtenerTrabajadorEmpresa(codigoEmpresa, codigoTrabajador), numeroFicha);
-            if (horas < 0 || horas > 24)
-                throw new FaultException(string.Format("Las horas de un día van de 0 a 24, no {0}", horas));
             DatosContrato datos = ficha.DatosContrato;
             switch (diaSemana)
             {
@@ -481,8 +479,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             datos.FechaBaja = dto.FechaBaja;
             if (datos.FechaAntiguedad == null)
                 datos.FechaAntiguedad = datos.FechaAlta;
-            if (datos.FechaBaja < datos.FechaAlta)
-                throw new FaultException("La fecha de baja es anterior a la de alta");
 
             datos.HorasDePresenciaLunes = dto.HorasDePresenciaLunes;
             datos.HorasDePresenciaMartes = dto.HorasDePresenciaMartes;
@@ -598,8 +594,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         private static void AsignarCoeficiente(DatosContrato datos, decimal? coeficiente)
         {
-            if (coeficiente <= 0)
-                throw new FaultException(string.Format("El coeficiente de tiempo parcial debe ser positivo, no {0}", coeficiente));
             datos.CoeficienteTiempoParcial = coeficiente;
             datos.ContratoTiempoParcial = coeficiente.HasValue;
         }
@@ -655,11 +649,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// </summary>
         private Ficha DuplicarFicha(Ficha origen, DateTime fechaBaja, DateTime fechaAlta, RazonDuplicacionEnum motivo)
         {
-            if (fechaBaja < origen.DatosContrato.FechaAlta)
-                throw new FaultException(string.Format("La fecha de baja {0:d} es anterior al alta de la ficha {1}", fechaBaja, origen.Numero));
-            if (fechaAlta <= fechaBaja)
-                throw new FaultException("La nueva ficha debe empezar después de la baja de la anterior");
-
             origen.DatosContrato.FechaBaja = fechaBaja;
             DatosContrato c = origen.DatosContrato;
             DatosIdentificacion i = origen.DatosIdentificacion;
