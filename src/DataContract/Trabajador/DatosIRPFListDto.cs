@@ -15,4 +15,10 @@ public class DatosIRPFListDto : BaseListDto
 
     [DataMember]
     public bool NoResidente { get; set; }
+
+    /// <summary>
+    /// IRPF retention rate in percent applied to the payslips; null: no retention.
+    /// </summary>
+    [DataMember]
+    public decimal? PorcentajeRetencion { get; set; }
 }

@@ -103,7 +103,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             if (datosIRPFListDto != null || ficha.DatosIRPF == null)
                 ficha.DatosIRPF = Nuevo(ficha.DatosIRPF ?? new DatosIRPF());
             if (datosIRPFListDto != null)
+            {
                 ficha.DatosIRPF.TrabajadorNoResidente = datosIRPFListDto.NoResidente;
+                ficha.DatosIRPF.PorcentajeRetencion = datosIRPFListDto.PorcentajeRetencion;
+            }
             AsignarConceptosSalariales(ficha, datosConceptosSalarialesTrabajadorListDto);
             AsignarPagasExtra(ficha, pagasExtraListDto);
             AsignarFormasPago(ficha, formasPagoListDto);
@@ -688,7 +691,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                         CodigoPostal = i.Domicilio.CodigoPostal, Email = i.Domicilio.Email, Telefono = i.Domicilio.Telefono, Movil = i.Domicilio.Movil
                     })
                 }),
-                DatosIRPF = Nuevo(new DatosIRPF { TrabajadorNoResidente = origen.DatosIRPF?.TrabajadorNoResidente ?? false }),
+                DatosIRPF = Nuevo(new DatosIRPF { TrabajadorNoResidente = origen.DatosIRPF?.TrabajadorNoResidente ?? false, PorcentajeRetencion = origen.DatosIRPF?.PorcentajeRetencion }),
                 DatosConceptosSalariales = Nuevo(new DatosConceptosSalarialesTrabajador())
             };
 

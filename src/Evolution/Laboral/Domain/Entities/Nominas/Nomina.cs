@@ -23,4 +23,7 @@ public class Nomina : Entity
     public decimal PorcentajeIRPF { get; set; }
     public decimal RetencionIRPF { get; set; }
     public decimal Liquido { get; set; }
+
+    // The day-and-hour and IT variations of the month, as the lines that the payslip lists.
+    public ICollection<string> Variaciones { get; set; } = new List<string>();
 }

@@ -23,6 +23,8 @@ public class Ficha : Entity
     public DatosConceptosSalarialesTrabajador DatosConceptosSalariales { get; set; }
     public ICollection<PagaExtraTrabajador> PagasExtra { get; set; } = new List<PagaExtraTrabajador>();
     public ICollection<IncidenciaTrabajador> Incidencias { get; set; } = new List<IncidenciaTrabajador>();
+    public ICollection<VariacionConceptoSalarial> VariacionesConceptoSalarial { get; set; } = new List<VariacionConceptoSalarial>();
+    public ICollection<VariacionDiaHora> VariacionesDiaHora { get; set; } = new List<VariacionDiaHora>();
 
     // Legacy flat members, computed from the nested data (not stored themselves).
     public int Codigo => Numero;

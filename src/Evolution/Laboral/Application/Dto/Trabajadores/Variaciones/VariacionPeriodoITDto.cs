@@ -1,11 +1,16 @@
 using System;
 using System.Runtime.Serialization;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 
 [DataContract]
 public class VariacionPeriodoITDto : VariacionBaseDto
 {
+    [DataMember]
+    public TipoSituacionPeriodoEnum Tipo { get; set; }
+    [DataMember]
+    public bool Recaida { get; set; }
     [DataMember]
     public DateTime? FechaInicio { get; set; }
     [DataMember]

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.ListadosPlantillas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Tablas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Temporal.Variaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
@@ -17,10 +17,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 public class IncidenciaTrabajadorService : IIncidenciaTrabajadorService
 {
     private readonly IRepositoryFactory repositoryFactory;
+    private readonly IVariacionesBinder variacionesBinder;
 
-    public IncidenciaTrabajadorService(IRepositoryFactory repositoryFactory)
+    public IncidenciaTrabajadorService(IRepositoryFactory repositoryFactory, IVariacionesBinder variacionesBinder)
     {
         this.repositoryFactory = repositoryFactory;
+        this.variacionesBinder = variacionesBinder;
     }
 
     /// <summary>
@@ -29,15 +31,7 @@ public class IncidenciaTrabajadorService : IIncidenciaTrabajadorService
     /// </summary>
     public VariacionPeriodoITListadoDto ObtenerIncapacidadesTemporalesPorFichaTrabajador(int fichaTrabajadorId, DateTime fechaDesde, DateTime fechaHasta)
     {
-        Ficha ficha = repositoryFactory.Ficha(fichaTrabajadorId);
-        var its = ficha.Incidencias.OrderBy(x => x.FechaInicio).ToLookup(x => x.EnVigor(fechaDesde, fechaHasta), x => new VariacionPeriodoITDto
-        {
-            IncidenciaTrabajadorId = x.Id,
-            FichaTrabajadorId = ficha.Id,
-            FechaInicio = x.FechaInicio,
-            FechaFin = x.FechaFin,
-            TipoInvalidezCodigo = x.Tipo.ToString()
-        });
+        var its = repositoryFactory.Ficha(fichaTrabajadorId).Incidencias.OrderBy(x => x.FechaInicio).ToLookup(x => x.EnVigor(fechaDesde, fechaHasta), variacionesBinder.ToDto);
         return new VariacionPeriodoITListadoDto { Justifican = its[true].ToList(), NoJustifican = its[false].ToList() };
     }
 

@@ -5,4 +5,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 public class DatosIRPF : Entity
 {
     public bool TrabajadorNoResidente { get; set; }
+    public decimal? PorcentajeRetencion { get; set; }
 }

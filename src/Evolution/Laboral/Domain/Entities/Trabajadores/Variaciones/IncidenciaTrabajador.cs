@@ -10,6 +10,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 /// </summary>
 public class IncidenciaTrabajador : Entity
 {
+    public Ficha Ficha { get; set; }
     public DateTime Periodo { get; set; }
     public TipoSituacionPeriodoEnum Tipo { get; set; }
     public DateTime? FechaInicio { get; set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.Serialization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DiaYHora;
@@ -5,4 +6,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.Di
 [DataContract]
 public class DiaVariacionDto
 {
+    [DataMember]
+    public DateTime Fecha { get; set; }
+    [DataMember]
+    public decimal? Horas { get; set; }
 }
