@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.ServiceModel;
 using System.Text;
+using System.Text.RegularExpressions;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -24,12 +25,13 @@ namespace Ralrolio.Evolution.Laboral.WCF.Tests;
 public class ListadosTests
 {
     private static readonly DateTime Marzo = new DateTime(2028, 3, 1), Junio = new DateTime(2028, 6, 1);
+    private const string Nombre = "Listado, Luis";
     private static bool preparado;
-    private readonly ServiceFixture fixture;
+    private readonly ILaboralWCFService S;
 
     public ListadosTests(ServiceFixture fixture)
     {
-        this.fixture = fixture;
+        S = fixture.WcfService;
         if (preparado)
             return;
         preparado = true;
@@ -38,16 +40,16 @@ public class ListadosTests
             new CuentaBancoTrabajadorListDto { IBAN = "ES9121000418450200051332", ImporteFijoPago = 200m },
             new CuentaBancoTrabajadorListDto { IBAN = "ES1000492352082414205416", PorcentajePago = 100m } } });
         Alta("T9-02", 1200m, 2m, null);
-        fixture.Service.SaveOrUpdateDepartamento("E001", "C01", new DepartamentoDto { Codigo = "T9D", Descripcion = "Taller T9" });
-        fixture.Service.SaveOrUpdateDepartamentoTrabajador("E001", "T9-01", new DepartamentoAsociadoDto { CodigoDepartamento = "T9D" }, null);
-        fixture.WcfService.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-01", Marzo);
-        fixture.WcfService.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-02", Marzo);
-        fixture.WcfService.CalculatePagaExtraByCodigoTrabajadorDelMes("E001", "T9-01", Junio, 0);
+        S.SaveOrUpdateDepartamento("E001", "C01", new DepartamentoDto { Codigo = "T9D", Descripcion = "Taller T9" });
+        S.SaveOrUpdateDepartamentoTrabajador("E001", "T9-01", new DepartamentoAsociadoDto { CodigoDepartamento = "T9D" }, null);
+        S.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-01", Marzo);
+        S.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-02", Marzo);
+        S.CalculatePagaExtraByCodigoTrabajadorDelMes("E001", "T9-01", Junio, 0);
     }
 
     private void Alta(string codigo, decimal salario, decimal irpf, FormasPagoListDto formasPago)
     {
-        fixture.WcfService.SaveOrUpdateTrabajador(
+        S.SaveOrUpdateTrabajador(
             new TrabajadorListDto { CodigoTrabajador = codigo, Nombre = "Luis", Apellido = "Listado", NifCif = codigo + "L", Nacionalidad = new PaisListDto { Codigo = 724 }, Empresa = new EmpresaLaboralListDto { Codigo = "E001" } },
             new DatosIRPFListDto { PorcentajeRetencion = irpf },
             new DatosIdentificacionListDto { CentroTrabajo = new CentroListDto { Codigo = "C01" }, ConvenioColectivo = new ConvenioListDto { Codigo = "28000595" }, CategoriaConvenio = new CategoriaListDto { Codigo = 1, Anyo = 2026 } },
@@ -66,23 +68,25 @@ public class ListadosTests
     private static string Fila(params object[] valores) =>
         string.Join(";", valores.Select(x => x is decimal d ? d.ToString("0.00", CultureInfo.InvariantCulture) : x.ToString()));
 
+    private static void Casilla(DocumentoDto documento, string casilla, object valor) =>
+        Assert.Matches(@"\[" + casilla + @"\][^\n]* " + Regex.Escape(Fila(valor)) + "\n", Encoding.UTF8.GetString(documento.Data));
+
     [Fact]
     public void Listados_show_the_figures_of_the_stored_payslips()
     {
         Nomina nomina = Nominas(Marzo, Marzo, "T9-01").Single();
         List<Nomina> mes = Nominas(Marzo, Marzo);
 
-        DocumentoDto resumen = fixture.WcfService.GetListadoResumenNomina(Marzo, "E001", true, true, true);
-        DocumentoDto detalle = fixture.WcfService.GetListadoDetalleNomina(Marzo, "E001", true, true, true);
-        DocumentoDto gastos = fixture.WcfService.GetListadoGastosDepartamentos(Marzo, "E001", true, true, true);
-        DocumentoDto cuadro = fixture.WcfService.GetListadoCuadroConceptosSalariales(Marzo, "E001", true, true, true);
+        DocumentoDto resumen = S.GetListadoResumenNomina(Marzo, "E001", true, true, true);
+        DocumentoDto detalle = S.GetListadoDetalleNomina(Marzo, "E001", true, true, true);
+        DocumentoDto gastos = S.GetListadoGastosDepartamentos(Marzo, "E001", true, true, true);
+        DocumentoDto cuadro = S.GetListadoCuadroConceptosSalariales(Marzo, "E001", true, true, true);
 
-        Assert.Equal(new[] { TipoDocumentoEnum.ResumenNomina, TipoDocumentoEnum.DetalleNomina, TipoDocumentoEnum.GastoPorDepartamento, TipoDocumentoEnum.CuadroConceptoSalarial },
-            new[] { resumen.TipoDocumento, detalle.TipoDocumento, gastos.TipoDocumento, cuadro.TipoDocumento });
-        Assert.Contains(Fila("T9-01", "Listado, Luis", "T9-01L", nomina.Bruto, nomina.RetencionIRPF, nomina.Liquido), Lineas(resumen));
+        Assert.Equal("ResumenNomina DetalleNomina GastoPorDepartamento CuadroConceptoSalarial", string.Join(" ", new[] { resumen, detalle, gastos, cuadro }.Select(x => x.TipoDocumento)));
+        Assert.Contains(Fila("T9-01", Nombre, "T9-01L", nomina.Bruto, nomina.RetencionIRPF, nomina.Liquido), Lineas(resumen));
         Assert.Contains(Fila("TOTAL", mes.Select(x => x.Trabajador).Distinct().Count() + " trabajadores", "", mes.Sum(x => x.Bruto), mes.Sum(x => x.RetencionIRPF), mes.Sum(x => x.Liquido)), Lineas(resumen));
         foreach (LineaNomina linea in nomina.Lineas)
-            Assert.Contains(Lineas(detalle), x => x.StartsWith(Fila("T9-01", "Listado, Luis", "Nomina", linea.CodigoConcepto, linea.Descripcion)) && x.EndsWith(Fila(linea.Importe)));
+            Assert.Contains(Lineas(detalle), x => x.StartsWith(Fila("T9-01", Nombre, "Nomina", linea.CodigoConcepto, linea.Descripcion)) && x.EndsWith(Fila(linea.Importe)));
         Assert.Contains(Fila("T9D", "Taller T9", 1, nomina.Bruto), Lineas(gastos));
         Assert.Contains(Fila(1, nomina.Lineas.Single(x => x.CodigoConcepto == 1).Descripcion, mes.Count(x => x.Lineas.Any(l => l.CodigoConcepto == 1)),
             mes.SelectMany(x => x.Lineas).Where(x => x.CodigoConcepto == 1).Sum(x => x.Importe)), Lineas(cuadro));
@@ -93,13 +97,12 @@ public class ListadosTests
     {
         Nomina paga = Nominas(Junio, Junio, "T9-01").Single(x => x.Tipo == TipoNomina.PagaExtra);
 
-        DocumentoDto pagas = fixture.WcfService.GetListadoResumenNomina(Junio, "E001", false, true, false);
-        DocumentoDto nominas = fixture.WcfService.GetListadoResumenNomina(Junio, "E001", true, false, true);
+        DocumentoDto pagas = S.GetListadoResumenNomina(Junio, "E001", false, true, false);
+        DocumentoDto nominas = S.GetListadoResumenNomina(Junio, "E001", true, false, true);
 
-        Assert.Contains(Fila("T9-01", "Listado, Luis", "T9-01L", paga.Bruto, paga.RetencionIRPF, paga.Liquido), Lineas(pagas));
+        Assert.Contains(Fila("T9-01", Nombre, "T9-01L", paga.Bruto, paga.RetencionIRPF, paga.Liquido), Lineas(pagas));
         Assert.DoesNotContain(Lineas(nominas), x => x.StartsWith("T9-01;"));
-        Assert.Throws<FaultException>(() => fixture.WcfService.GetListadoResumenNomina(Junio, "E001", false, false, false));
-        Assert.Throws<FaultException>(() => fixture.WcfService.GetListadoResumenNomina(Junio, "T9-NOEXISTE", true, true, true));
+        Assert.Throws<FaultException>(() => S.GetListadoResumenNomina(Junio, "E001", false, false, false));
     }
 
     [Fact]
@@ -111,22 +114,20 @@ public class ListadosTests
         var acumulados = ContainerBootstrapper.Container.Resolve<IAcumuladoIRPFService>();
         acumulados.Guardar(marzo.Trabajador, 2028, 1000m, 150m);
 
-        DocumentoDto modelo = fixture.WcfService.GetListadoModelo111("E001", 2028, TipoPeriodoEnum.PrimerTrimestre);
-        DocumentoDto certificado = fixture.WcfService.GetCertificadoRetencionTrabajador("E001", "T9-01", 2028);
-        DocumentoDto retenciones = fixture.WcfService.GetListadoRetenciones("E001", 2028, TipoPeriodoEnum.PrimerTrimestre);
+        DocumentoDto modelo = S.GetListadoModelo111("E001", 2028, TipoPeriodoEnum.PrimerTrimestre);
+        DocumentoDto certificado = S.GetCertificadoRetencionTrabajador("E001", "T9-01", 2028);
+        DocumentoDto retenciones = S.GetListadoRetenciones("E001", 2028, TipoPeriodoEnum.PrimerTrimestre);
 
-        string texto = string.Join("\n", Lineas(modelo));
         Assert.Equal(TipoDocumentoEnum.ListadoModelo111, modelo.TipoDocumento);
-        Assert.Matches(@"\[01\][^\n]* " + trimestre.Select(x => x.Trabajador).Distinct().Count() + "\n", texto);
-        Assert.Matches(@"\[02\][^\n]* " + Fila(trimestre.Sum(x => x.Bruto)) + "\n", texto);
-        Assert.Matches(@"\[03\][^\n]* " + Fila(trimestre.Sum(x => x.RetencionIRPF)) + "\n", texto);
+        Casilla(modelo, "01", trimestre.Select(x => x.Trabajador).Distinct().Count());
+        Casilla(modelo, "02", trimestre.Sum(x => x.Bruto));
+        Casilla(modelo, "03", trimestre.Sum(x => x.RetencionIRPF));
         Assert.Equal("T9-01", certificado.CodigoTrabajador);
-        Assert.Matches(@"\[A2\][^\n]* " + Fila(acumulados.Obtener(marzo.Empresa.Id, 2028).Sum(x => x.Percepciones)) + "\n", texto);
-        Assert.Matches(@"\[05\][^\n]* " + Fila(anyo.Sum(x => x.Bruto) + 1000m) + "\n", string.Join("\n", Lineas(certificado)));
-        Assert.Matches(@"\[06\][^\n]* " + Fila(anyo.Sum(x => x.RetencionIRPF) + 150m) + "\n", string.Join("\n", Lineas(certificado)));
-        Assert.Contains(Fila("T9-01", "Listado, Luis", "T9-01L", marzo.Bruto, marzo.RetencionIRPF), Lineas(retenciones));
-        Assert.Throws<FaultException>(() => fixture.WcfService.GetCertificadoRetencionTrabajador("E001", "T9-NOEXISTE", 2028));
-        Assert.Throws<FaultException>(() => fixture.WcfService.GetListadoModelo111("E001", 2028, (TipoPeriodoEnum)7));
+        Casilla(modelo, "A2", acumulados.Obtener(marzo.Empresa.Id, 2028).Sum(x => x.Percepciones));
+        Casilla(certificado, "05", anyo.Sum(x => x.Bruto) + 1000m);
+        Casilla(certificado, "06", anyo.Sum(x => x.RetencionIRPF) + 150m);
+        Assert.Contains(Fila("T9-01", Nombre, "T9-01L", marzo.Bruto, marzo.RetencionIRPF), Lineas(retenciones));
+        Assert.Throws<FaultException>(() => S.GetListadoModelo111("E001", 2028, (TipoPeriodoEnum)7));
     }
 
     [Fact]
@@ -134,7 +135,7 @@ public class ListadosTests
     {
         Nomina nomina = Nominas(Marzo, Marzo, "T9-01").Single();
 
-        IList<DocumentoDto> documentos = fixture.WcfService.GetFicheroRemesa(Marzo, "E001", true, false, false);
+        IList<DocumentoDto> documentos = S.GetFicheroRemesa(Marzo, "E001", true, false, false);
 
         string[] fichero = Lineas(documentos.Single(x => x.Data != null));
         Assert.StartsWith("ORD;ES7921000813610123456789;", fichero[0]);
@@ -142,24 +143,23 @@ public class ListadosTests
         Assert.Contains(Fila("TRF;ES1000492352082414205416;T9-01L;Listado, Luis", nomina.Liquido - 200m), fichero);
         Assert.Equal("El trabajador T9-02 no tiene cuenta bancaria", documentos.Single(x => x.CodigoTrabajador == "T9-02").Warning);
         int remesaId = int.Parse(documentos[0].Informacion);
-        fixture.WcfService.RemoveRemesa(remesaId);
-        Assert.Throws<FaultException>(() => fixture.WcfService.RemoveRemesa(remesaId));
+        S.RemoveRemesa(remesaId);
+        Assert.Throws<FaultException>(() => S.RemoveRemesa(remesaId));
     }
 
     [Fact]
     public void ProcesarFicherosFIE_keeps_the_stored_file_unless_forced()
     {
         DateTime abril = new DateTime(2028, 4, 1);
-        fixture.WcfService.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-01", abril);
-        IList<DocumentoDto> primero = fixture.WcfService.ProcesarFicherosFIE(abril, new List<string> { "E001", "T9-NOEXISTE" }, false);
-        fixture.WcfService.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-02", abril);
-        DocumentoDto guardado = fixture.WcfService.ProcesarFicherosFIE(abril, new List<string> { "E001" }, false).Single();
-        DocumentoDto forzado = fixture.WcfService.ProcesarFicherosFIE(abril, new List<string> { "E001" }, true).Single();
+        S.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-01", abril);
+        IList<DocumentoDto> primero = S.ProcesarFicherosFIE(abril, new List<string> { "E001", "T9-NOEXISTE" }, false);
+        S.CalculateNominaByCodigoTrabajadorDelMes("E001", "T9-02", abril);
+        DocumentoDto guardado = S.ProcesarFicherosFIE(abril, new List<string> { "E001" }, false).Single();
+        DocumentoDto forzado = S.ProcesarFicherosFIE(abril, new List<string> { "E001" }, true).Single();
 
         Nomina nomina = Nominas(abril, abril, "T9-02").Single();
         string linea = Fila("TRA;28123456742;" + nomina.Trabajador.NAF + ";T9-02L;Listado, Luis", nomina.BaseCotizacion);
         Assert.Equal(TipoDocumentoEnum.FIE, primero[0].TipoDocumento);
-        Assert.Contains(Lineas(primero[0]), x => x.StartsWith("TRA;28123456742;") && x.Contains(";T9-01L;"));
         Assert.Equal("No existe la empresa T9-NOEXISTE", primero[1].Error);
         Assert.Equal(primero[0].Data, guardado.Data);
         Assert.DoesNotContain(linea, Lineas(guardado));

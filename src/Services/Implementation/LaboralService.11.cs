@@ -17,25 +17,17 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 {
     public partial class LaboralService
     {
-        public DocumentoDto GetListadoResumenNomina(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
-        {
-            return Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.ResumenNomina, ListadoService.ResumenNomina);
-        }
+        public DocumentoDto GetListadoResumenNomina(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito) =>
+            Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.ResumenNomina, ListadoService.ResumenNomina);
 
-        public DocumentoDto GetListadoDetalleNomina(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
-        {
-            return Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.DetalleNomina, ListadoService.DetalleNomina);
-        }
+        public DocumentoDto GetListadoDetalleNomina(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito) =>
+            Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.DetalleNomina, ListadoService.DetalleNomina);
 
-        public DocumentoDto GetListadoGastosDepartamentos(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
-        {
-            return Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.GastoPorDepartamento, ListadoService.GastosDepartamentos);
-        }
+        public DocumentoDto GetListadoGastosDepartamentos(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito) =>
+            Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.GastoPorDepartamento, ListadoService.GastosDepartamentos);
 
-        public DocumentoDto GetListadoCuadroConceptosSalariales(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
-        {
-            return Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.CuadroConceptoSalarial, ListadoService.CuadroConceptosSalariales);
-        }
+        public DocumentoDto GetListadoCuadroConceptosSalariales(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito) =>
+            Listado(periodo, codigoEmpresa, incluirNomina, incluirPagaExtra, incluirFiniquito, TipoDocumentoEnum.CuadroConceptoSalarial, ListadoService.CuadroConceptosSalariales);
 
         public DocumentoDto GetListadoModelo111(string codigoEmpresa, int ejercicio, TipoPeriodoEnum periodo)
         {
@@ -57,39 +49,37 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         }
 
         /// <summary>
-        /// One transfer file per paying account with each worker's net pay of the month split over the
-        /// worker's accounts, stored as one remittance whose Id is each file's Informacion; a worker
-        /// without accounts (or whose centre has no payment account) gets a document with a Warning.
+        /// One transfer file per paying account with each worker's net pay of the month split over
+        /// the worker's accounts, stored as one remittance whose Id is every document's Informacion;
+        /// a worker without accounts (or without a paying account) gets a document with a Warning.
         /// </summary>
         public IList<DocumentoDto> GetFicheroRemesa(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
         {
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
             DateTime mes = Mes(periodo);
-            IList<Nomina> nominas = NominasListado(empresa, mes, incluirNomina, incluirPagaExtra, incluirFiniquito);
             var documentos = new List<DocumentoDto>();
             var ficheros = new Dictionary<CuentaBanco, FicheroTransferencias>();
-            var pagadas = new List<Nomina>();
-            foreach (IGrouping<Trabajador, Nomina> g in nominas.GroupBy(x => x.Trabajador))
+            var remesa = new Remesa { Empresa = empresa, Periodo = mes, Fecha = DateTime.Now };
+            foreach (IGrouping<Trabajador, Nomina> g in NominasListado(empresa, mes, incluirNomina, incluirPagaExtra, incluirFiniquito).GroupBy(x => x.Trabajador))
             {
-                Ficha ficha = g.Last().Ficha;
-                ICollection<DatosCCCPago> cuentas = ficha?.DatosParametros?.FormasPago?.DatosCCCPago ?? new List<DatosCCCPago>();
-                CuentaBanco ordenante = RemesaService.CuentaOrdenante(ficha);
+                ICollection<DatosCCCPago> cuentas = g.Last().Ficha?.DatosParametros?.FormasPago?.DatosCCCPago ?? new List<DatosCCCPago>();
+                CuentaBanco ordenante = RemesaService.CuentaOrdenante(g.Last().Ficha);
                 if (cuentas.Count == 0 || ordenante == null)
                 {
-                    DocumentoDto aviso = Documento(empresa, mes, TipoDocumentoEnum.FicheroRemesa, null, null, g.Key);
-                    aviso.Warning = string.Format(cuentas.Count == 0 ? "El trabajador {0} no tiene cuenta bancaria" : "El centro del trabajador {0} no tiene cuenta de pago", g.Key.CodigoTrabajador);
-                    documentos.Add(aviso);
+                    documentos.Add(Documento(empresa, mes, TipoDocumentoEnum.FicheroRemesa, null, null, g.Key));
+                    documentos.Last().Warning = string.Format(cuentas.Count == 0 ? "El trabajador {0} no tiene cuenta bancaria" : "El centro del trabajador {0} no tiene cuenta de pago", g.Key.CodigoTrabajador);
                     continue;
                 }
                 if (!ficheros.TryGetValue(ordenante, out FicheroTransferencias fichero))
                     ficheros[ordenante] = fichero = new FicheroTransferencias(ordenante.IBAN, empresa.Empresa.NifCif, empresa.Empresa.NombreEmpresa, DateTime.Today, "Nómina " + mes.ToString("MM/yyyy"));
                 foreach (KeyValuePair<DatosCCCPago, decimal> pago in RemesaService.Repartir(g.Sum(x => x.Liquido), cuentas))
                     fichero.Transferencia(pago.Key.CodigoIban, g.Key.NifCif, g.Key.NombreCompleto, pago.Value);
-                pagadas.AddRange(g);
+                g.ToList().ForEach(remesa.Nominas.Add);
             }
             if (ficheros.Count > 0)
             {
-                Remesa remesa = RemesaService.Guardar(new Remesa { Empresa = empresa, Periodo = mes, Fecha = DateTime.Now, Importe = ficheros.Values.Sum(x => x.Total), Nominas = pagadas });
+                remesa.Importe = ficheros.Values.Sum(x => x.Total);
+                RemesaService.Guardar(remesa);
                 documentos.InsertRange(0, ficheros.Values.Select(x => Documento(empresa, mes, TipoDocumentoEnum.FicheroRemesa, x.Render(), "txt")));
                 documentos.ForEach(x => x.Informacion = remesa.Id.ToString());
             }

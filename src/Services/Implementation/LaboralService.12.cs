@@ -43,8 +43,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public DocumentoDto GetPlantillaTraspaso(TipoPlantillaTrasapasoEnum tipoPlantilla)
         {
-            byte[] data = ImportLaboralService.EscribirCsv(CabeceraTraspaso(tipoPlantilla), new string[0][]);
-            return Plantilla(data, tipoPlantilla.ToString(), null, DateTime.Today);
+            return Plantilla(ImportLaboralService.EscribirCsv(CabeceraTraspaso(tipoPlantilla), new string[0][]), tipoPlantilla.ToString(), null, DateTime.Today);
         }
 
         /// <summary>
@@ -99,8 +98,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     f.Numero.ToString(CultureInfo.InvariantCulture), f.Trabajador.NombreCompleto
                 }.Concat(Enumerable.Repeat(string.Empty, cabecera.Length - 5)).ToArray());
 
-            DocumentoDto documento = Plantilla(ImportLaboralService.EscribirCsv(cabecera, filas), plantilla.Nombre, empresa, mes);
-            return documento;
+            return Plantilla(ImportLaboralService.EscribirCsv(cabecera, filas), plantilla.Nombre, empresa, mes);
         }
 
         /// <summary>
@@ -171,10 +169,8 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     SaveOrUpdateTrabajador(
                         new TrabajadorListDto
                         {
-                            CodigoTrabajador = Nulo(v[1]), Nombre = v[2], Apellido = v[3], SegundoApellido = Nulo(v[4]), NifCif = Nulo(v[5]),
-                            FechaNacimiento = FechaOpcional(v[6], "FechaNacimiento"), NAF = Nulo(v[7]),
-                            Nacionalidad = new PaisListDto { Codigo = v[8].Length == 0 ? 724 : Entero(v[8], "Nacionalidad") },
-                            Empresa = new EmpresaLaboralListDto { Codigo = v[0] }
+                            CodigoTrabajador = Nulo(v[1]), Nombre = v[2], Apellido = v[3], SegundoApellido = Nulo(v[4]), NifCif = Nulo(v[5]), FechaNacimiento = FechaOpcional(v[6], "FechaNacimiento"),
+                            NAF = Nulo(v[7]), Nacionalidad = new PaisListDto { Codigo = v[8].Length == 0 ? 724 : Entero(v[8], "Nacionalidad") }, Empresa = new EmpresaLaboralListDto { Codigo = v[0] }
                         },
                         null,
                         new DatosIdentificacionListDto
@@ -258,9 +254,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             }
         }
 
-        /// <summary>
-        /// Runs a call of the template services, whose errors are the client's faults.
-        /// </summary>
+        // The template services' errors are the client's faults.
         private static T Fallo<T>(Func<T> llamada)
         {
             try
@@ -285,9 +279,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             return numero;
         }
 
-        /// <summary>
-        /// Amounts with a decimal point or, as Spanish spreadsheets write them, a decimal comma.
-        /// </summary>
+        // Amounts with a decimal point or, as Spanish spreadsheets write them, a decimal comma.
         private static decimal Importe(string valor, string columna)
         {
             CultureInfo cultura = valor.Contains(",") ? CultureInfo.GetCultureInfo("es-ES") : CultureInfo.InvariantCulture;

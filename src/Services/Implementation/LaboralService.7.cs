@@ -745,6 +745,9 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             propias.AddRange(ficha.DatosConceptosSalariales?.ConceptosSalarialesTrabajador ?? Enumerable.Empty<Entity>());
             propias.AddRange(ficha.PagasExtra);
             propias.AddRange(ficha.Incidencias);
+            propias.AddRange(ficha.VariacionesConceptoSalarial);
+            propias.AddRange(ficha.VariacionesDiaHora);
+            propias.AddRange(ficha.VariacionesDiaHora.SelectMany(x => x.Dias));
             propias.AddRange(ficha.DatosParametros?.FormasPago?.DatosCCCPago ?? Enumerable.Empty<Entity>());
             foreach (Entity entity in propias.Where(x => x != null))
                 RepositoryFactory.Remove(entity);

@@ -40,12 +40,12 @@ public class DeclaracionService : IDeclaracionService
         IList<AcumuladoIRPF> acumulados = acumuladoIRPFService.Obtener(empresa.Id, ejercicio);
         var declaracion = new DeclaracionTributaria("MODELO 111 - Retenciones e ingresos a cuenta del IRPF",
             "Declarante: " + empresa.Empresa.NifCif + " " + empresa.Empresa.NombreEmpresa, "Ejercicio: " + ejercicio + "  Periodo: " + Trimestre(periodo) + "T");
-        declaracion.Casilla("01", "Rendimientos del trabajo: número de perceptores", nominas.Select(x => x.Trabajador).Distinct().Count());
-        declaracion.Casilla("02", "Rendimientos del trabajo: importe de las percepciones", nominas.Sum(x => x.Bruto));
-        declaracion.Casilla("03", "Rendimientos del trabajo: importe de las retenciones", nominas.Sum(x => x.RetencionIRPF));
-        declaracion.Casilla("A1", "Acumulados IRPF importados del ejercicio: perceptores", acumulados.Select(x => x.Trabajador).Distinct().Count());
-        declaracion.Casilla("A2", "Acumulados IRPF importados: percepciones", acumulados.Sum(x => x.Percepciones));
-        declaracion.Casilla("A3", "Acumulados IRPF importados: retenciones", acumulados.Sum(x => x.Retenciones));
+        declaracion.Casilla("01", "Trabajo: perceptores", nominas.Select(x => x.Trabajador).Distinct().Count());
+        declaracion.Casilla("02", "Trabajo: percepciones", nominas.Sum(x => x.Bruto));
+        declaracion.Casilla("03", "Trabajo: retenciones", nominas.Sum(x => x.RetencionIRPF));
+        declaracion.Casilla("A1", "Acumulado importado del ejercicio: perceptores", acumulados.Select(x => x.Trabajador).Distinct().Count());
+        declaracion.Casilla("A2", "Acumulado importado: percepciones", acumulados.Sum(x => x.Percepciones));
+        declaracion.Casilla("A3", "Acumulado importado: retenciones", acumulados.Sum(x => x.Retenciones));
         return declaracion;
     }
 
@@ -54,19 +54,18 @@ public class DeclaracionService : IDeclaracionService
     /// </summary>
     public DeclaracionTributaria CertificadoRetencion(Trabajador trabajador, int ejercicio)
     {
-        List<Nomina> nominas = nominasService.ObtenerNominas(trabajador.Empresa, trabajador, new DateTime(ejercicio, 1, 1), new DateTime(ejercicio, 12, 1)).ToList();
+        IList<Nomina> nominas = nominasService.ObtenerNominas(trabajador.Empresa, trabajador, new DateTime(ejercicio, 1, 1), new DateTime(ejercicio, 12, 1));
         List<AcumuladoIRPF> acumulados = acumuladoIRPFService.Obtener(trabajador.Empresa.Id, ejercicio).Where(x => x.Trabajador == trabajador).ToList();
         decimal percepciones = nominas.Sum(x => x.Bruto), retenciones = nominas.Sum(x => x.RetencionIRPF);
-        decimal percepcionesImportadas = acumulados.Sum(x => x.Percepciones), retencionesImportadas = acumulados.Sum(x => x.Retenciones);
+        decimal importadas = acumulados.Sum(x => x.Percepciones), retenidas = acumulados.Sum(x => x.Retenciones);
         var certificado = new DeclaracionTributaria("CERTIFICADO DE RETENCIONES E INGRESOS A CUENTA DEL IRPF - Ejercicio " + ejercicio,
-            "Pagador: " + trabajador.Empresa.Empresa.NifCif + " " + trabajador.Empresa.Empresa.NombreEmpresa,
-            "Perceptor: " + trabajador.NifCif + " " + trabajador.NombreCompleto);
-        certificado.Casilla("01", "Percepciones de las nóminas calculadas", percepciones);
-        certificado.Casilla("02", "Retenciones de las nóminas calculadas", retenciones);
-        certificado.Casilla("03", "Percepciones importadas (acumulado IRPF)", percepcionesImportadas);
-        certificado.Casilla("04", "Retenciones importadas (acumulado IRPF)", retencionesImportadas);
-        certificado.Casilla("05", "Total percepciones íntegras", percepciones + percepcionesImportadas);
-        certificado.Casilla("06", "Total retenciones practicadas", retenciones + retencionesImportadas);
+            "Pagador: " + trabajador.Empresa.Empresa.NifCif + " " + trabajador.Empresa.Empresa.NombreEmpresa, "Perceptor: " + trabajador.NifCif + " " + trabajador.NombreCompleto);
+        certificado.Casilla("01", "Percepciones (nóminas)", percepciones);
+        certificado.Casilla("02", "Retenciones (nóminas)", retenciones);
+        certificado.Casilla("03", "Percepciones (acumulado importado)", importadas);
+        certificado.Casilla("04", "Retenciones (acumulado importado)", retenidas);
+        certificado.Casilla("05", "Total percepciones", percepciones + importadas);
+        certificado.Casilla("06", "Total retenciones", retenciones + retenidas);
         return certificado;
     }
 
@@ -81,8 +80,8 @@ public class DeclaracionService : IDeclaracionService
     }
 
     /// <summary>
-    /// The stored FIE of the company and month, unless forzarProceso (or there is none): then it is
-    /// generated again from the month's payslips and replaces it. Null when the month has no payslips.
+    /// The stored FIE of the company and month, else (or when forced) a new one from the month's
+    /// payslips replacing it; null when the month has none.
     /// </summary>
     public FicheroFIE ObtenerFicheroFIE(EmpresaLaboral empresa, DateTime periodo, bool forzarProceso)
     {

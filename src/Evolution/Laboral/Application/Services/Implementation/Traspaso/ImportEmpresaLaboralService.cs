@@ -104,43 +104,31 @@ public class ImportEmpresaLaboralService : IImportEmpresaLaboralService
         var filas = new List<string[]>();
         var fila = new List<string>();
         var campo = new StringBuilder();
-        bool entreComillas = false;
-        for (int i = 0; i < texto.Length; i++)
+        bool comillas = false;
+        for (int i = 0; i <= texto.Length; i++)
         {
-            char c = texto[i];
-            if (entreComillas)
-            {
-                if (c != '"')
-                    campo.Append(c);
-                else if (i + 1 < texto.Length && texto[i + 1] == '"')
-                    campo.Append(texto[++i]);
-                else
-                    entreComillas = false;
-            }
+            char c = i < texto.Length ? texto[i] : '\n';
+            if (comillas && c == '"' && i + 1 < texto.Length && texto[i + 1] == '"')
+                campo.Append(texto[++i]);
             else if (c == '"')
-                entreComillas = true;
-            else if (c == Separador)
-            {
-                fila.Add(campo.ToString());
-                campo.Clear();
-            }
-            else if (c == '\n' || c == '\r')
-            {
-                if (c == '\r' && i + 1 < texto.Length && texto[i + 1] == '\n')
-                    i++;
-                fila.Add(campo.ToString());
-                campo.Clear();
-                filas.Add(fila.ToArray());
-                fila.Clear();
-            }
-            else
+                comillas = !comillas;
+            else if (comillas || (c != Separador && c != '\n' && c != '\r'))
                 campo.Append(c);
+            else if (c == '\r')
+                continue;
+            else
+            {
+                fila.Add(campo.ToString());
+                campo.Clear();
+                if (c != Separador)
+                {
+                    filas.Add(fila.ToArray());
+                    fila.Clear();
+                }
+            }
         }
-        if (campo.Length > 0 || fila.Count > 0)
-        {
-            fila.Add(campo.ToString());
-            filas.Add(fila.ToArray());
-        }
+        if (comillas)
+            throw new InvalidOperationException(string.Format("Fila {0}: faltan las comillas que cierran un valor", filas.Count + 1));
         return filas;
     }
 }
