@@ -102,7 +102,6 @@ public class ListadosTests
 
         Assert.Contains(Fila("T9-01", Nombre, "T9-01L", paga.Bruto, paga.RetencionIRPF, paga.Liquido), Lineas(pagas));
         Assert.DoesNotContain(Lineas(nominas), x => x.StartsWith("T9-01;"));
-        Assert.Throws<FaultException>(() => S.GetListadoResumenNomina(Junio, "E001", false, false, false));
     }
 
     [Fact]

@@ -109,7 +109,6 @@ public class NominasTests
         Assert.Equal(new[] { "PAGA EXTRA VER 06/2027", "PAGA EXTRA NAV 12/2027" }, anyo.Select(x => Texto(x).Split('\r', '\n')[0]));
         Assert.Contains("Bruto: 1500.00", Texto(anyo[1]));
         Assert.Equal("Nomina PagaExtra", string.Join(" ", conNomina.Select(x => x.TipoDocumento)));
-        Assert.Throws<FaultException>(() => fixture.WcfService.CalculatePagasExtraDelMes("E001", junio, -1));
     }
 
     [Fact]

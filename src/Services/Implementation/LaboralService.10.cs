@@ -124,9 +124,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
             Trabajador trabajador = codigoTrabajador == null ? null : ObtenerTrabajadorEmpresa(codigoEmpresa, codigoTrabajador);
-            ComprobarPeriodo(periodoIni, periodoFin);
-            if (numDiasAntesCobro < 0)
-                throw new FaultException(string.Format("Los días antes del cobro no pueden ser negativos ({0})", numDiasAntesCobro));
 
             INominasService servicio = NominasService;
             var calculadas = new List<Nomina>();
@@ -141,14 +138,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
             Trabajador trabajador = codigoTrabajador == null ? null : ObtenerTrabajadorEmpresa(codigoEmpresa, codigoTrabajador);
-            ComprobarPeriodo(periodoIni, periodoFin);
             return NominasService.ObtenerNominas(empresa, trabajador, periodoIni, periodoFin).Select(DocumentoNomina).ToList();
-        }
-
-        private static void ComprobarPeriodo(DateTime periodoIni, DateTime periodoFin)
-        {
-            if (new DateTime(periodoFin.Year, periodoFin.Month, 1) < new DateTime(periodoIni.Year, periodoIni.Month, 1))
-                throw new FaultException(string.Format("El periodo final {0:MM/yyyy} es anterior al inicial {1:MM/yyyy}", periodoFin, periodoIni));
         }
 
         private static DocumentoDto DocumentoNomina(Nomina nomina)

@@ -141,8 +141,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         private IList<Nomina> NominasListado(EmpresaLaboral empresa, DateTime mes, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
         {
-            if (!incluirNomina && !incluirPagaExtra && !incluirFiniquito)
-                throw new FaultException("Hay que incluir nóminas, pagas extra o finiquitos");
             return ListadoService.ObtenerNominas(empresa, mes, mes, incluirNomina, incluirPagaExtra, incluirFiniquito);
         }
 

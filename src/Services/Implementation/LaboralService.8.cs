@@ -127,8 +127,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// </summary>
         public IList<VariacionBaseDto> GetVariacionesTrabajadorByPeriodo(string codigoEmpresa, string codigoTrabajador, DateTime fechaInicio, DateTime fechaFin)
         {
-            if (fechaFin < fechaInicio)
-                throw new FaultException("La fecha de fin es anterior a la de inicio");
             Trabajador trabajador = ObtenerTrabajadorEmpresa(codigoEmpresa, codigoTrabajador);
             DateTime desde = PrimerDiaMes(fechaInicio);
             return trabajador.Fichas.OrderBy(x => x.Numero).SelectMany(x => VariacionesBinder.ToDtos(x))
@@ -153,13 +151,11 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         }
 
         /// <summary>
-        /// One variation per concept and month; it carries an amount, units or both.
+        /// One variation per concept and month.
         /// </summary>
         public VariacionConceptoSalarialTrabajadorDto SaveOrUpdateVariacionConceptoSalarial(string codigoEmpresa, string codigoTrabajador, VariacionConceptoSalarialTrabajadorDto variacionConceptoSalarial, int? numeroFicha)
         {
             VariacionConceptoSalarialTrabajadorDto dto = variacionConceptoSalarial ?? throw new FaultException("Faltan los datos de la variación");
-            if (dto.Importe == null && dto.Unidades == null)
-                throw new FaultException("La variación no tiene importe ni unidades");
             Ficha ficha = FichaDe(codigoEmpresa, codigoTrabajador, numeroFicha);
             ConceptoSalarial concepto = ConceptoConvenio(ficha, dto.CodigoConceptoSalarial);
             VariacionConceptoSalarial variacion = dto.IsNew ? new VariacionConceptoSalarial { Ficha = ficha } : Existente(ficha.VariacionesConceptoSalarial, dto.Id);
@@ -188,16 +184,13 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         }
 
         /// <summary>
-        /// One variation per kind and month; it lists at least one day, each within that month.
+        /// One variation per kind and month; it lists at least one day.
         /// </summary>
         public VariacionDiaYHoraDto SaveOrUpdateVariacionDiaHora(string codigoEmpresa, string codigoTrabajador, VariacionDiaYHoraDto variacionDiaHora, int? numeroFicha)
         {
             VariacionDiaYHoraDto dto = variacionDiaHora ?? throw new FaultException("Faltan los datos de la variación");
             if (dto.Dias == null || dto.Dias.Count == 0)
                 throw new FaultException("La variación no tiene días");
-            DiaVariacionDto fuera = dto.Dias.FirstOrDefault(x => PrimerDiaMes(x.Fecha) != PrimerDiaMes(dto.Periodo));
-            if (fuera != null)
-                throw new FaultException(string.Format("El día {0:yyyy-MM-dd} no es del periodo {1:yyyy-MM}", fuera.Fecha, dto.Periodo));
             Ficha ficha = FichaDe(codigoEmpresa, codigoTrabajador, numeroFicha);
             VariacionDiaHora variacion = dto.IsNew ? new VariacionDiaHora { Ficha = ficha } : Existente(ficha.VariacionesDiaHora, dto.Id);
             Unica(ficha.VariacionesDiaHora.Any(x => x != variacion && x.Periodo == PrimerDiaMes(dto.Periodo) && x.Tipo == dto.Tipo));
@@ -234,8 +227,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             VariacionPeriodoITDto dto = variacionPeriodoIT ?? throw new FaultException("Faltan los datos de la variación");
             if (dto.FechaInicio == null)
                 throw new FaultException("Falta la fecha de baja");
-            if (dto.FechaFin < dto.FechaInicio)
-                throw new FaultException("La fecha de alta es anterior a la de baja");
             Ficha ficha = FichaDe(codigoEmpresa, codigoTrabajador, numeroFicha);
             IncidenciaTrabajador variacion = dto.IsNew ? new IncidenciaTrabajador { Ficha = ficha } : Existente(ficha.Incidencias, dto.Id);
             Unica(ficha.Incidencias.Any(x => x != variacion && x.Periodo == PrimerDiaMes(dto.Periodo) && x.Tipo == dto.Tipo && x.FechaInicio == dto.FechaInicio.Value.Date));

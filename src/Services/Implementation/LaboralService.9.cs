@@ -34,8 +34,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         public DocumentoDto GetFicheroAFIAltaBajaModificacionEliminacion(string codigoEmpresa, string codigoTrabajador, TipoMovimientoAFIEnum tipoMovAfi, AutorizadoSistemaRedListDto autorizadoSistemaRed, int? numeroFicha)
         {
             Ficha ficha = ObtenerFichaTrabajador(ObtenerTrabajadorEmpresa(codigoEmpresa, codigoTrabajador), numeroFicha);
-            if (autorizadoSistemaRed == null || string.IsNullOrWhiteSpace(autorizadoSistemaRed.ClaveAutorizacion))
-                throw new FaultException("Falta la clave del autorizado del Sistema RED");
             TipoDocumentoEnum tipo = tipoMovAfi switch
             {
                 TipoMovimientoAFIEnum.Alta => TipoDocumentoEnum.MovimientoAfiliacionAlta,
