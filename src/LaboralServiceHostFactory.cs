@@ -26,6 +26,12 @@ public class LaboralServiceHostFactory : ServiceHostFactory
     {
         var host = new ServiceHost(serviceType, baseAddresses);
         host.Description.Behaviors.Add(new ContainerInstanceBehavior());
+        // Mono's contract description leaves out the operation behaviors that the contract's methods carry as
+        // attributes, so the operations marked [ReferencePreservingDataContractFormat] get their serializer here.
+        foreach (ServiceEndpoint endpoint in host.Description.Endpoints)
+            foreach (OperationDescription operation in endpoint.Contract.Operations)
+                if (operation.SyncMethod.IsDefined(typeof(ReferencePreservingDataContractFormatAttribute), false))
+                    ReferencePreservingDataContractFormatAttribute.Apply(operation);
         return host;
     }
 

@@ -21,26 +21,29 @@ public class ReferencePreservingDataContractFormatAttribute : Attribute, IOperat
 
     public void ApplyClientBehavior(OperationDescription description, ClientOperation proxy)
     {
-        ReplaceDataContractSerializerOperationBehavior(description);
+        Apply(description);
     }
 
     public void ApplyDispatchBehavior(OperationDescription description, DispatchOperation dispatch)
     {
-        ReplaceDataContractSerializerOperationBehavior(description);
+        Apply(description);
     }
 
     public void Validate(OperationDescription description)
     {
     }
 
-    private static void ReplaceDataContractSerializerOperationBehavior(OperationDescription description)
+    /// <summary>
+    /// Puts the reference-preserving serializer in place of the operation's data contract serializer.
+    /// </summary>
+    internal static void Apply(OperationDescription description)
     {
         var behavior = description.Behaviors.Find<DataContractSerializerOperationBehavior>();
-        if (behavior != null && !(behavior is ReferencePreservingDataContractSerializerOperationBehavior))
-        {
+        if (behavior is ReferencePreservingDataContractSerializerOperationBehavior)
+            return;
+        if (behavior != null)
             description.Behaviors.Remove(behavior);
-            description.Behaviors.Add(new ReferencePreservingDataContractSerializerOperationBehavior(description));
-        }
+        description.Behaviors.Add(new ReferencePreservingDataContractSerializerOperationBehavior(description));
     }
 
     private class ReferencePreservingDataContractSerializerOperationBehavior : DataContractSerializerOperationBehavior
