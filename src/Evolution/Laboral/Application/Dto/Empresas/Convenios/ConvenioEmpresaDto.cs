@@ -1,25 +1,11 @@
-using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 
+/// <summary>
+/// An agreement of a company's centre, with the same data as a master agreement.
+/// </summary>
 [DataContract]
-public class ConvenioEmpresaDto
+public class ConvenioEmpresaDto : ConvenioMaestroDto
 {
-    [DataMember]
-    public int Id { get; set; }
-    [DataMember]
-    public string Codigo { get; set; }
-    [DataMember]
-    public string Descripcion { get; set; }
-    [DataMember]
-    public string Anyo { get; set; }
-    [DataMember]
-    public ConvenioSeguridadSocialDto ConvenioSeguridadSocial { get; set; }
-    [DataMember]
-    public IList<CategoriaDto> Categorias { get; set; }
-    [DataMember]
-    public IList<ConceptoSalarialDto> ConceptosSalariales { get; set; }
-    [DataMember]
-    public IList<PagaExtraDto> PagasExtra { get; set; }
 }
