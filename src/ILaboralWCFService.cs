@@ -263,10 +263,7 @@ namespace Ralrolio.Evolution.Laboral.WCF
         [OperationContract]
         FichaListDto GetUltimaFichaTrabajador(string codigoEmpresa, string codigoTrabajador);
 
-        /// <summary>
-        /// This method has no OperationContract attribute, so WCF does not publish it as an
-        /// operation.
-        /// </summary>
+        [OperationContract]
         FichaListDto GetFichaTrabajador(string codigoEmpresa, string codigoTrabajador, int numeroFicha);
 
         [OperationContract]

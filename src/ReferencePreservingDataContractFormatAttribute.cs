@@ -21,7 +21,15 @@ public class ReferencePreservingDataContractFormatAttribute : Attribute, IOperat
 
     public void ApplyClientBehavior(OperationDescription description, ClientOperation proxy)
     {
-        Apply(description);
+        // WCF is enumerating description.Behaviors here, so the client's formatter is built on a copy of
+        // the operation that holds the reference-preserving serializer.
+        var copy = new OperationDescription(description.Name, description.DeclaringContract) { SyncMethod = description.SyncMethod };
+        foreach (var message in description.Messages)
+            copy.Messages.Add(message);
+        foreach (var knownType in description.KnownTypes)
+            copy.KnownTypes.Add(knownType);
+        Apply(copy);
+        ((IOperationBehavior)copy.Behaviors.Find<DataContractSerializerOperationBehavior>()).ApplyClientBehavior(copy, proxy);
     }
 
     public void ApplyDispatchBehavior(OperationDescription description, DispatchOperation dispatch)
