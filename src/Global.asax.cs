@@ -94,9 +94,8 @@ namespace Ralrolio.Evolution.Laboral.WCF
 
 		private void LoadConfigurations()
 		{
-			// Any exception here is logged and swallowed, so the application still starts with the
-			// steps after the failing one skipped, and SessionsInformation.Sessions may then stay
-			// unset.
+			// Any exception here is logged and thrown again, so the application does not start with
+			// the steps after the failing one skipped.
 			try {
 				LoggerManager.SetCurrent(new Ralrolio.Core.Infraestructure.CrossCutting.Log4Net.LoggerFactory());
 				// Modules are loaded before the scans in LoadReportsTypes and
@@ -117,6 +116,7 @@ namespace Ralrolio.Evolution.Laboral.WCF
 
             } catch (Exception ex) {
 				Log.Error("LoadConfigations", ex);
+				throw;
 			}
         }
 
@@ -136,9 +136,10 @@ namespace Ralrolio.Evolution.Laboral.WCF
 				// stable, so equal Order values keep their array order.
 				registeredContainersToOrder.OrderBy(x => x.Order).ForEach(x => x.Configure(false));
 			} catch (ReflectionTypeLoadException ex) {
-				// Only the first loader exception's message is logged. Other exception types are
-				// not caught here and reach the outer handler in LoadConfigurations.
+				// Only the first loader exception's message is logged; the exception then goes on,
+				// like any other, to the outer handler in LoadConfigurations.
 				Log.Fatal("Error loading containers of modules, type load exception was: {0}", ex, ex.LoaderExceptions[0].Message);
+				throw;
 			}
 		}
 

@@ -21,7 +21,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Profile
             CreateConceptoSalarialTrabajadorListMap();
             CreateDatosConceptosSalarialesTrabajadorListMap();
             CreateCuentaBancoTrabajadorListMap();
-            CreateDatosConceptosSalarialesTrabajadorListMap();
             CreateDatosContratoListMap();
             CreateDatosIdentificacionListMap();
             CreateDatosIRPFListMap();

@@ -24,7 +24,7 @@ public class ServiceFixture
 
     public ILaboralWCFService WcfService => (ILaboralWCFService)Service;
 
-    private class TestApplication : Global
+    internal class TestApplication : Global
     {
         public void Start() => Application_Start(this, EventArgs.Empty);
     }
