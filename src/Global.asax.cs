@@ -124,9 +124,9 @@ namespace Ralrolio.Evolution.Laboral.WCF
 		{
 			try {
 				IContainerConfiguration applicationContainerConfig = new RalrolioContainerConfiguration();
-				IContainerConfiguration healthBusinessLogicContainerConfiguration = new LaboralContainerConfiguration();
-				IContainerConfiguration healthServiceContainerConfiguration = new LaboralServiceContainerConfiguration();
-				IContainerConfiguration[] registeredContainers = new[] { applicationContainerConfig, healthBusinessLogicContainerConfiguration, healthServiceContainerConfiguration};
+				IContainerConfiguration laboralContainerConfiguration = new LaboralContainerConfiguration();
+				IContainerConfiguration laboralServiceContainerConfiguration = new LaboralServiceContainerConfiguration();
+				IContainerConfiguration[] registeredContainers = new[] { applicationContainerConfig, laboralContainerConfiguration, laboralServiceContainerConfiguration};
 
 				//register all modules
 				IList<IContainerConfiguration> registeredContainersToOrder = new List<IContainerConfiguration>(registeredContainers);

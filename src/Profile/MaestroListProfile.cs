@@ -25,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Profile
             CreateProvinciaListMap();
             CreatePoblacionListMap();
             CreateContratoListMap();
-            CreateTarifaLisMap();
+            CreateTarifaListMap();
             CreateCodigoCNOListMap();
             CreateAutorizadoSistemaRedListMap();
         }
@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Profile
         /// Feeds TarifaListDto from LimiteGrupoTarifa; the list entry carries only the id,
         /// GrupoCotizacion and description.
         /// </summary>
-        private void CreateTarifaLisMap()
+        private void CreateTarifaListMap()
         {
             CreateMap<LimiteGrupoTarifa, TarifaListDto>()
                 .ForMember(x => x.Id, x => x.MapFrom(src => src.Id))

@@ -109,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<PaisListDto> ObtenerTodosPaises()
         {
-            var paises = this.pais.GetAll();
+            var paises = this.paisService.GetAll();
             return paises.Select(x => new PaisListDto { Id = x.Id, Codigo = x.Codigo, Nombre = x.Nombre }).ToList();
         }
 

@@ -263,7 +263,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             get { return ContainerBootstrapper.Container.Resolve<IPoblacionService>(); }
         }
 
-        private IPaisService pais
+        private IPaisService paisService
         {
             get { return ContainerBootstrapper.Container.Resolve<IPaisService>(); }
         }
