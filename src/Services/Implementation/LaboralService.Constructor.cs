@@ -97,7 +97,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 // ConvenioSeguridadSocial, which are all included in RelationsConvenio.
                 // ConvenioSeguridadSocial is dereferenced without a null check, so every agreement
                 // must have one.
-                var convenio = new ConvenioListDto
+                return new ConvenioListDto
                 {
                     Id = x.Id,
                     AmbitoAplicacion = x.AmbitoAplicacion,
@@ -134,8 +134,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     FechaRevision = x.FechaRevision,
                     Descripcion = x.Descripcion
                 };
-
-                return convenio;
             };
 
             // This is the include list for FuncConvenioListDto. Keep both in step when either
@@ -329,7 +327,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             // empty list.
             FuncFicha = x => x.Fichas.Select(y =>
                                         {
-                                            var item = new FichaListDto
+                                            return new FichaListDto
                                             {
                                                 Id = y.Id,
                                                 Numero = y.Numero,
@@ -370,7 +368,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                                                     Descripcion = y.DatosIdentificacion.CategoriaConvenio.Descripcion
                                                 } : null
                                             };
-                                            return item;
 
                                         }).ToList();
             

@@ -16,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.WCF.DataContract.Maestro;
 using Ralrolio.Evolution.Laboral.WCF.Services.Interface;
-using Convenio = Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios.Convenio;
 
 namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 {
@@ -29,11 +28,9 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// </summary>
         public IList<RalrolioUserListDto> GetUsers()
         {
-            IList<RalrolioUserListDto> users = RepositoryFactory.GetAll<RalrolioUser>()
+            return RepositoryFactory.GetAll<RalrolioUser>()
                 .Select(FuncRalrolioUser)
                 .ToList();
-
-            return users;
         }
 
         public IList<RalrolioUserListDto> GetUsersByCodigoEmpresa(string codigoEmpresa)
@@ -41,11 +38,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             // A user is returned only if they hold the company-access permission and its Ambit has
             // this company code. Both checks must hold on the same permission, not on two
             // different ones.
-            IList<RalrolioUserListDto> users = RepositoryFactory.GetAll<RalrolioUser>()
+            return RepositoryFactory.GetAll<RalrolioUser>()
                 .Where(x => x.Permissions.Any(y => y.Name == RalrolioSecurityRoles.AccesoEmpresas.ToString() && y.Ambit.Codigo == codigoEmpresa))
                 .Select(FuncRalrolioUser)
                 .ToList();
-            return users;
         }
 
         #endregion
@@ -54,24 +50,20 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<ProvinciaListDto> GetProvincias()
         {
-            IList<ProvinciaListDto> provincias = RepositoryFactory.GetAll<Provincia>()
+            return RepositoryFactory.GetAll<Provincia>()
                 .Select(FuncProvincia)
                 .ToList();
-
-            return provincias;
         }
 
         public ProvinciaListDto GetProvinciaByCodigoPoblacion(string codigoPoblacion)
         {
             // First throws when no town has this code. It does not return null. RelationsPoblacion
             // is passed so that Provincia is loaded with each town.
-            ProvinciaListDto provincia = RepositoryFactory.GetAll<Poblacion>(RelationsPoblacion)
+            return RepositoryFactory.GetAll<Poblacion>(RelationsPoblacion)
                 .Where(x => x.Codigo == codigoPoblacion)
                 .Select(x => x.Provincia)
                 .Select(FuncProvincia)
                 .First();
-
-            return provincia;
         }
 
         #endregion
@@ -80,22 +72,18 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<PoblacionListDto> GetPoblaciones()
         {
-            IList<PoblacionListDto> poblaciones = RepositoryFactory.GetAll<Poblacion>()
+            return RepositoryFactory.GetAll<Poblacion>()
                 .Select(FuncPoblacion)
                 .ToList();
-
-            return poblaciones;
         }
         public IList<PoblacionListDto> GetPoblacionsesByCodigoProvincia(string codigoProvincia)
         {
             // Towns with no province are skipped. A null code will not match towns that lack a
             // province.
-            IList<PoblacionListDto> poblaciones = RepositoryFactory.GetAll<Poblacion>(RelationsPoblacion)
+            return RepositoryFactory.GetAll<Poblacion>(RelationsPoblacion)
               .Where(x => x.Provincia != null && x.Provincia.Codigo == codigoProvincia)
               .Select(FuncPoblacion)
               .ToList();
-
-            return poblaciones;
         }
 
         #endregion
@@ -104,11 +92,9 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<PaisListDto> GetPaises()
         {
-            IList<PaisListDto> paises = RepositoryFactory.GetAll<Pais>()
+            return RepositoryFactory.GetAll<Pais>()
                 .Select(FuncPais)
                 .ToList();
-
-            return paises;
         }
 
         #endregion
@@ -117,11 +103,9 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<GrupoCNOListDto> GetGruposCodigosCNO()
         {
-            IList<GrupoCNOListDto> grupoCnoListDtos = RepositoryFactory.GetAll<GrupoCNO>()
+            return RepositoryFactory.GetAll<GrupoCNO>()
                 .Select(FuncGrupoCNOListDto)
                 .ToList();
-
-            return grupoCnoListDtos;
         }
 
         #endregion
@@ -137,12 +121,10 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             // Only calendars for the requested year are returned. If there are none, the list is
             // empty.
-            IList<CalendarioListDto> calendarios = RepositoryFactory.GetAll<Calendario>()
+            return RepositoryFactory.GetAll<Calendario>()
                 .Where(x => x.Anyo == anyo)
                 .Select(FuncCalendarioListDto)
                 .ToList();
-
-            return calendarios;
         }
 
         #endregion
@@ -159,12 +141,11 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             // Calendars are identified by code and year together. The holidays of every matching
             // calendar are flattened into one list. If no calendar matches, the list is empty.
-            IList<FestivoListDto> festivos = RepositoryFactory.GetAll<Calendario>()
+            return RepositoryFactory.GetAll<Calendario>()
                 .Where(x => x.Codigo == codigoCalendario && x.Anyo == anyo)
                 .SelectMany(x => x.Festivos)
                 .Select(FuncFestivoListDto)
                 .ToList();
-            return festivos;
         }
 
         #endregion
@@ -177,10 +158,8 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// <returns>Lista de tipo de vía</returns>
         public IList<TipoViaListDto> GetTiposVia()
         {
-            IList<TipoViaListDto> tipoViaListDtos = RepositoryFactory.GetAll<TipoVia>()
+            return RepositoryFactory.GetAll<TipoVia>()
                 .Select(FuncTipoViaListDto).ToList();
-
-            return tipoViaListDtos;
         }
 
         #endregion
@@ -189,10 +168,8 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<ContratoListDto> GetContratos()
         {
-            IList<ContratoListDto> contratoListDtos = RepositoryFactory.GetAll<Contrato>()
+            return RepositoryFactory.GetAll<Contrato>()
                  .Select(FuncContratoListDto).ToList();
-
-            return contratoListDtos;
         }
 
         #endregion
@@ -215,8 +192,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             // The false argument is passed through to the translation helper as it stands. The
             // keys are the enum values and the values are their translated texts.
-            Dictionary<TipoNivelFormativo, string> tiposNivelFormativo = EnumExtensions.GetTranslatedValues<TipoNivelFormativo>(false);
-            return tiposNivelFormativo;
+            return EnumExtensions.GetTranslatedValues<TipoNivelFormativo>(false);
         }
 
         #endregion
@@ -229,10 +205,8 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// <returns>Lista de los autorizados a utilizar el sistema red</returns>
         public IList<AutorizadoSistemaRedListDto> GetAutorizadosSistemaRed()
         {
-            IList<AutorizadoSistemaRedListDto> autorizadoSistemaRedListDtos = RepositoryFactory.GetAll<AutorizadoSistemaRed>()
+            return RepositoryFactory.GetAll<AutorizadoSistemaRed>()
                 .ProjectedAsCollection<AutorizadoSistemaRed, AutorizadoSistemaRedListDto>();
-
-            return autorizadoSistemaRedListDtos;
         }
 
         #endregion Autorizados Sistema Red
@@ -256,8 +230,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 .OrderByDescending(x => x.Anyo)
                 .FirstOrDefault();
             // convenio is null when no record matches, and the projection is run on it anyway.
-            ConvenioMaestroDto convenioMaestroDto = convenio.ProjectedAs<ConvenioMaestroDto>();
-            return convenioMaestroDto;
+            return convenio.ProjectedAs<ConvenioMaestroDto>();
         }
 
         public ConvenioMaestroDto GetConvenioByCodigo(string codigo)
@@ -270,8 +243,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 .OrderByDescending(x => x.Anyo)
                 .FirstOrDefault();
 
-            ConvenioMaestroDto convenioMaestroDto = convenio.ProjectedAs<ConvenioMaestroDto>();
-            return convenioMaestroDto;
+            return convenio.ProjectedAs<ConvenioMaestroDto>();
         }
 
         public IList<PagaExtraDto> GetPagasExtraConvenio(string codigoConvenio)
@@ -285,7 +257,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             // is used, so extra payments always come from the latest year. When no record has this
             // code, the result is null, not an empty list.
             if (convenioMaestro != null)
-                return ((Convenio)convenioMaestro).PagasExtra.ProjectedAsCollection<PagaExtra, PagaExtraDto>();
+                return convenioMaestro.PagasExtra.ProjectedAsCollection<PagaExtra, PagaExtraDto>();
 
             return null;
         }

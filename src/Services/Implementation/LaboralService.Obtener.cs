@@ -44,18 +44,14 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public RalrolioUserListDto ObtenerRalrolioUserById(Int32 id)
         {
-            RalrolioUserListDto dto;
-
             var user = this.ralrolioUserService.Get(id);
 
-            dto = new RalrolioUserListDto
+            return new RalrolioUserListDto
             {
                 Id = user.Id,
                 UserName = user.UserName,
                 UserEmail = user.Mail
             };
-
-            return dto;
         }
 
         public IList<RalrolioUserListDto> ObtenerTodosRalrolioUser()
@@ -82,11 +78,9 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<PoblacionListDto> ObtenerPoblacionesProvincias(Int32 idProvincia)
         {
-            List<PoblacionListDto> poblaciones = new List<PoblacionListDto>();
-
             var pob = this.poblacionService.GetForProvincia(idProvincia);
 
-            poblaciones = pob.Select(x =>
+            return pob.Select(x =>
                                                      new PoblacionListDto {
                                                          Id = x.Id,
                                                          Codigo = x.Codigo,
@@ -99,8 +93,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                                                                          }
             })
                             .ToList();
-
-            return poblaciones;
         }
 
         #endregion
@@ -278,7 +270,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         #region EMPRESAS
         public IList<EmpresaLaboralListDto> ObtenerEmpresasLaborales()
         {
-            List<EmpresaLaboralListDto> listEmpresas = this.EmpresaLaboralService.GetAllEmpresaLaboral().Select(
+            return this.EmpresaLaboralService.GetAllEmpresaLaboral().Select(
                 x => new EmpresaLaboralListDto
                 {
                     Id = x.Id,
@@ -288,7 +280,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 					Centros = x.Centros.Concat(new List<Laboral.Domain.Entities.Empresas.Centro>(){ x.MainCentro }).Select(c => new CentroListDto(){Id = c.Id, Codigo = c.Codigo, Nombre = c.Nombre}).ToList(),
 					Idioma = x.MainCentro.Idioma
                 }).ToList();
-            return listEmpresas;
         }
 
         public EmpresaLaboralListDto ObtenerEmpresaLaboralPorId(int empresaId)
@@ -470,7 +461,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
         public IList<FichaListDto> ObtenerFichasqueTengaAltaOUltimaBaja(int empLabId, int trabajadorId, int anio, int centroID)
         {
-            var query = this.TrabajadorService.ObtenerFichasqueTengaAltaOUltimaBaja(empLabId, trabajadorId, anio, centroID).Select(
+            return this.TrabajadorService.ObtenerFichasqueTengaAltaOUltimaBaja(empLabId, trabajadorId, anio, centroID).Select(
                     x => new FichaListDto
                         {
                             Id = x.Id,
@@ -485,8 +476,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                                     Anyo = x.Convenio.Anyo
                                 }
                         }).ToList();
-
-            return query;
         }
 
 
@@ -524,14 +513,12 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             foreach (PermisoVariacionTemporal permiso in permisos)
             {
-                PermisoVariacionTemporalDto permisoDto = new PermisoVariacionTemporalDto
+                permisosDto.Add(new PermisoVariacionTemporalDto
                                                              {
                                                                  FichaTrabajadorId = permiso.FichaTrabajador.Id,
                                                                  IncidenciaTrabajadorId = permiso.IncidenciaTrabajador.Id,
                                                                  ValorAseguramientoTrabajadorId = permiso.ValorAseguramientoTrabajador.Id
-                                                             };
-
-                permisosDto.Add(permisoDto);
+                                                             });
             }
 
             return permisosDto;
