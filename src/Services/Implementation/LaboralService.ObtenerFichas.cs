@@ -40,14 +40,12 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 		public TrabajadorListDto ObtenerTrabajadorFicha(int fichaId)
 		{
 
-			Trabajador trabajador;
-
             Ficha fichaTrabajador = TrabajadorService.ObtenerFicha(fichaId);
             var listFichasPeriodo = this.ObtenerFichasPeriodo(fichaId, fichaTrabajador.FechaAlta, fichaTrabajador.FechaBaja ?? DateTime.Now);
 
-            trabajador = fichaTrabajador.Trabajador;
+            Trabajador trabajador = fichaTrabajador.Trabajador;
 
-            TrabajadorListDto trabajadorDto = new TrabajadorListDto
+            return new TrabajadorListDto
 			{
 				Id = trabajador.Id,
 				Nombre = trabajador.NombreCompleto,
@@ -88,8 +86,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                 },
                 FichaActual = new FichaListDto {Id = fichaTrabajador.Id}
             };
-
-			return trabajadorDto;
 		}
 		#endregion
 
@@ -103,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (datosPago != null)
             {
-                DatosCCCPagoListDto r = new DatosCCCPagoListDto()
+                return new DatosCCCPagoListDto()
                 {
                     Id = datosPago.Id,
                     CuentaCotizacion = datosPago.CuentaCotizacion,
@@ -114,7 +110,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     Destino = datosPago.Destino,
                     Ordenado = datosPago.Ordenado
                 };
-                return r;
             }
             else
             {
@@ -142,14 +137,13 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (categoria != null)
             {
-                CategoriaListDto catDto = new CategoriaListDto()
+                return new CategoriaListDto()
                 {
                     Id = categoria.Id,
                     Anyo = categoria.Anyo,
                     Codigo = categoria.Codigo,
                     Descripcion = categoria.Descripcion
                 };
-                return catDto;
             }
             else
             {
@@ -163,13 +157,12 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (codigoCNO != null)
             {
-                CodigoCNOListDto catDto = new CodigoCNOListDto()
+                return new CodigoCNOListDto()
                 {
                     Id = codigoCNO.Id,
                     Codigo = codigoCNO.Codigo,
                     Descripcion = codigoCNO.Descripcion
                 };
-                return catDto;
             }
             else
             {
@@ -196,13 +189,12 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (contrato != null)
             {
-                ContratoListDto contratoDto = new ContratoListDto()
+                return new ContratoListDto()
                 {
                     Id = contrato.Id,
                     Codigo = contrato.Codigo,
                     Descripcion = contrato.Descripcion
                 };
-                return contratoDto;
             }
             else
             {
@@ -216,7 +208,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (jornada != null)
             {
-                JornadaListDto jorDto = new JornadaListDto()
+                return new JornadaListDto()
                 {
                     Abiertas = jornada.Abiertas,
                     ADistancia = jornada.ADistancia,
@@ -233,7 +225,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     ReduccionPersonas = jornada.ReduccionPersonas,
                     Turnos = jornada.Turnos
                 };
-                return jorDto;
             }
             else
             {
@@ -247,7 +238,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (jornada != null)
             {
-                JornadaListDto jorDto = new JornadaListDto()
+                return new JornadaListDto()
                 {
                     Abiertas = jornada.Abiertas,
                     ADistancia = jornada.ADistancia,
@@ -264,7 +255,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     ReduccionPersonas = jornada.ReduccionPersonas,
                     Turnos = jornada.Turnos
                 };
-                return jorDto;
             }
             else
             {
@@ -278,7 +268,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
 
             if (valoresAseguramiento != null)
             {
-                ValorAseguramientoTrabajadorListDto valoresAseguramientoDto = new ValorAseguramientoTrabajadorListDto()
+                return new ValorAseguramientoTrabajadorListDto()
                 {
                     CategoriaFunciona = valoresAseguramiento.CategoriaFunciona,
                     CodigoCNO = valoresAseguramiento.CodigoCNO,
@@ -291,7 +281,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
                     JornadaReal = valoresAseguramiento.JornadaReal,
                     NumeroPago = valoresAseguramiento.NumeroPago
                 };
-                return valoresAseguramientoDto;
             }
             else
             {
