@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         public IList<DocumentoDto> GetFicheroRemesa(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito)
         {
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
-            DateTime mes = Mes(periodo);
+            DateTime mes = PrimerDiaMes(periodo);
             var documentos = new List<DocumentoDto>();
             var ficheros = new Dictionary<CuentaBanco, FicheroTransferencias>();
             var remesa = new Remesa { Empresa = empresa, Periodo = mes, Fecha = DateTime.Now };
@@ -99,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         /// </summary>
         public IList<DocumentoDto> ProcesarFicherosFIE(DateTime periodo, IList<string> codigosEmpresas, bool forzarProceso)
         {
-            DateTime mes = Mes(periodo);
+            DateTime mes = PrimerDiaMes(periodo);
             var documentos = new List<DocumentoDto>();
             foreach (string codigo in codigosEmpresas ?? new List<string>())
             {
@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         private DocumentoDto Listado(DateTime periodo, string codigoEmpresa, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, TipoDocumentoEnum tipo, Func<IList<Nomina>, Informe> listado)
         {
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
-            DateTime mes = Mes(periodo);
+            DateTime mes = PrimerDiaMes(periodo);
             IList<Nomina> nominas = NominasListado(empresa, mes, incluirNomina, incluirPagaExtra, incluirFiniquito);
             Informe informe = listado(nominas);
             informe.Titulo += string.Format(" - {0} {1} - {2:MM/yyyy}", empresa.Empresa.Codigo, empresa.Empresa.NombreEmpresa, mes);
@@ -143,8 +143,6 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             return ListadoService.ObtenerNominas(empresa, mes, mes, incluirNomina, incluirPagaExtra, incluirFiniquito);
         }
-
-        private static DateTime Mes(DateTime fecha) => new DateTime(fecha.Year, fecha.Month, 1);
 
         /// <summary>
         /// TipoPeriodoEnum 6, 9, 12 and 15 name the quarters starting in January, April, July and October.

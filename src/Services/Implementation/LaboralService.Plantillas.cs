@@ -90,7 +90,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
             PlantillaVariacionMasiva plantilla = Fallo(() => servicio.ObtenerPlantilla(CodigoPlantillaVariacion));
             string[] cabecera = Fallo(() => servicio.Cabecera(plantilla));
             EmpresaLaboral empresa = ObtenerEmpresaLaboral(codigoEmpresa);
-            var mes = new DateTime(periodo.Year, periodo.Month, 1);
+            var mes = PrimerDiaMes(periodo);
 
             IEnumerable<string[]> filas = servicio.ObtenerFichasEnVigor(empresa, mes).Select(f => new[]
                 {
@@ -236,7 +236,7 @@ namespace Ralrolio.Evolution.Laboral.WCF.Services.Implementation
         {
             string[] v = filas[0];
             DateTime periodo = Fecha(v[0], "Periodo");
-            periodo = new DateTime(periodo.Year, periodo.Month, 1);
+            periodo = PrimerDiaMes(periodo);
             int? ficha = v[3].Length == 0 ? (int?)null : Entero(v[3], "NumeroFicha");
             switch (tipo)
             {

@@ -56,7 +56,7 @@ public class NominasService : INominasService
                         .Where(x => x >= mes && x <= mes.AddMonths(1).AddDays(diasAntesCobro - 1)).Cast<DateTime?>().FirstOrDefault();
                     if (pago == null)
                         continue;
-                    DateTime periodo = new DateTime(pago.Value.Year, pago.Value.Month, 1);
+                    DateTime periodo = Mes(pago.Value);
                     if (!pagas.Any(x => x.Ficha == ficha && x.Periodo == periodo && x.CodigoPagaExtra == definicion.Codigo))
                         pagas.Add(Guardar(PagaDelMes(ficha, paga, definicion, periodo)));
                 }
